@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.EventSystems;
-using MelbeFen.SelriLio;
 
 public class Vegitables : TappingItems
 {
