@@ -6,5 +6,12 @@ public static class SplashScene
     public static void Build()
     {
         Kit.Add<GoToGame>("GoToGame");
+        Kit.Fill(Kit.Add<ItemsEconomy>("ItemsEconomy"));
+        Kit.Fill(Kit.Add<ProductsGame>("ProductsGame"));
+        Kit.Fill(Kit.Add<achievementManager>("achievementManager"));
+        Kit.Fill(Kit.Add<SoundManager>("SoundManager"));
+        Kit.Add<SDKManager>("SDKManager").m_SDKType = SDKType.AD;
+        Kit.Add<mGameOfWhales>("mGameOfWhales");
+        Kit.Add<InAppPurchases>("InAppPurchases");
     }
 }

@@ -40,7 +40,7 @@ public class RewardModel
 {
     public enum BoostType
     {
-        NoAngryCustomer,
+        CustomersNoAngry,
         IntantCook,
         NoBurn,
         DoubleCoins
