@@ -101,6 +101,7 @@ public class GamePlayScene
     public T Stove<T>(string name, Transform table, float cookingTime = 5f, float burningTime = 6f) where T : Stove
     {
         T stove = Add<T>(name, table);
+        stove.transform.SetSiblingIndex(0);     // under the raw items: "tap Patty" hits the counter's patty
         stove.stoveManager = stoves;
         stove.cookingTime = cookingTime;
         stove.burningTime = burningTime;
@@ -210,12 +211,12 @@ public class GamePlayScene
     static void World1(GamePlayScene s)
     {
         Transform t = s.Table(1);
-        Shashlik shashlik = s.Raw<Shashlik>("Shashlik", t, 6);
+        Shashlik shashlik = s.Raw<Shashlik>("Shashlik", t, 8);
         s.stoves.shashlikStove = s.Many(2, i => s.Stove<ShashlikStove>("ShashlikStove" + i, t));
         s.plates.shashlikPlates = s.Many(2, i => s.Plate<ShashlikPlate>("ShashlikPlate" + i, t));
         Vegitables tomato = s.Veg<AdOn1_1>("Tomato", t, "AdOn1_1", 2);
         s.Sauce<AdOn3_1>("BarbecueSauce", t, "AdOn3_1", 2);
-        ChiniesRice rice = s.Raw<ChiniesRice>("ChiniesRice", t, 6);
+        ChiniesRice rice = s.Raw<ChiniesRice>("ChiniesRice", t, 8);
         s.stoves.chinies_Rice_Stove = s.Many(2, i => s.Stove<Chinies_Rice_Stove>("RiceStove" + i, t));
         s.plates.chiniesRicePlates = s.Many(2, i => s.Plate<ChiniesRicePlate>("RicePlate" + i, t));
         Sauce soy = s.Sauce<AdOn2_1>("SoySauce", t, "AdOn2_1", 2);
@@ -423,6 +424,7 @@ public class GamePlayScene
     {
         Customer c = Add<Customer>(name, hall, false);
         c.customerManager = customers;
+        c.orderID = new List<string>();
         c.body = Kit.Go("Body", c.transform);
         c.body.AddComponent<Animator>();
         c.orderBox = Kit.Go("Order", c.transform, false);

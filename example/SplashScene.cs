@@ -9,7 +9,9 @@ public static class SplashScene
         Kit.Fill(Kit.Add<ItemsEconomy>("ItemsEconomy"));
         Kit.Fill(Kit.Add<ProductsGame>("ProductsGame"));
         Kit.Fill(Kit.Add<achievementManager>("achievementManager"));
-        Kit.Fill(Kit.Add<SoundManager>("SoundManager"));
+        SoundManager sound = Kit.Add<SoundManager>("SoundManager");
+        sound.gamePlayMusic = new AudioClip[6];
+        Kit.Fill(sound);
         Kit.Add<SDKManager>("SDKManager").m_SDKType = SDKType.AD;
         Kit.Add<mGameOfWhales>("mGameOfWhales");
         Kit.Add<InAppPurchases>("InAppPurchases");

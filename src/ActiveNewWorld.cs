@@ -77,7 +77,7 @@ public class ActiveNewWorld : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.unlockNewWorld, 0) == 0)
         {
-            PlayerPrefs.GetInt(GameConstants.unlockNewWorld, 1);
+            PlayerPrefs.SetInt(GameConstants.unlockNewWorld, 1);
             ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME = 5;
         }
     }

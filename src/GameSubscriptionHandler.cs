@@ -45,6 +45,7 @@ public class GameSubscriptionHandler : MonoBehaviour
             instance = this;
         }
     }
+    void Start() { if (InAppPurchases.instance != null) initializeSubscription(); }
 
     public void initializeSubscription()
     {

@@ -263,9 +263,7 @@ public class Level : MonoBehaviour
     }
     void checkIsLevelOpen()
     {
-        // This uses a default of 1 while playAnimations uses 0. With no stored keys, a level
-        // needing exactly 1 key counts as open here.
-        if (PlayerPrefs.GetInt(GameConstants.keyValue, 1) >= requiredKeys)
+        if (PlayerPrefs.GetInt(GameConstants.keyValue, 0) >= requiredKeys)
         {
             isOpen = true;
         }

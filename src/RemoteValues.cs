@@ -30,7 +30,8 @@ public class RemoteValues : MonoBehaviour
 		}
 	}
 	public int getRemoteValue(string key){
-		return 0;
+		iniliaze ();
+		return defaults.ContainsKey (key) ? Convert.ToInt32 (defaults [key]) : 0;
 	}
 	private static  void log(string msg){
 		Debug.Log ("RemoteConfig::" + msg);

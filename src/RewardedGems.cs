@@ -16,6 +16,8 @@ public class RewardedGems : MonoBehaviour
     }
     public void onClick()
     {
+        GameConstants.checkForWatchVideo = "RewardedGems";
+        FindObjectOfType<SDKManager>().AdShowRequest_Unity(4, 10, "");
     }
     public void RewardedVideoComplete()
     {

@@ -23,6 +23,8 @@ public class SDKManager : MonoBehaviour
 
     private bool isDebugLog = true;
 
+    public static class AdType { public const ushort Rewarded_Video = 4; }
+
     public static SDKManager GetInstance()
     {
         if (instance == null)
@@ -527,7 +529,7 @@ public class SDKManager : MonoBehaviour
                 {
                     FindObjectOfType<LevelManager>().showCoins();
                 }
-                else
+                else if (FindObjectOfType<GameManager>() != null)
                 {
                     FindObjectOfType<GameManager>().showCoins();
                 }
@@ -540,7 +542,7 @@ public class SDKManager : MonoBehaviour
                 {
                     FindObjectOfType<LevelManager>().showGems();
                 }
-                else
+                else if (FindObjectOfType<GameManager>() != null)
                 {
                     FindObjectOfType<GameManager>().showGems();
                 }
@@ -575,6 +577,10 @@ public class SDKManager : MonoBehaviour
                 FindObjectOfType<GameComplete>().RewardedVideoComplete();
                 GameComplete.IsWatch = false;
             }
+            if (GameConstants.checkForWatchVideo == "MainMenucheck") FindObjectOfType<MainMenuUI>().RewardedVideoComplete();
+            if (GameConstants.checkForWatchVideo == "ShopCheck") FindObjectOfType<Shop>().RewardedVideoComplete();
+            if (GameConstants.checkForWatchVideo == "RewardedGems") FindObjectOfType<RewardedGems>().RewardedVideoComplete();
+            GameConstants.checkForWatchVideo = "";
         }
     }
 

@@ -337,6 +337,7 @@ public class Shop : MonoBehaviour, InAppPurchasesCallBacks {
     public void clickOnGetFreeCoins () {
         GameConstants.checkForWatchVideo = "ShopCheck";
         SoundManager._instance.buttonSound (1);
+        (FindObjectOfType (typeof (SDKManager)) as SDKManager).AdShowRequest_Unity (SDKManager.AdType.Rewarded_Video, 10, "");
         Debug.Log ("Reward Given after watch Video");
     }
     public void RewardedVideoComplete () {

@@ -37,6 +37,7 @@ public class SpinWheel : MonoBehaviour
             spinWheel = this;
         }
     }
+    private void Start() { initializeSpin(); }
     public void initializeSpin()
     {
         spinning = false;

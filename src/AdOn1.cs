@@ -1,0 +1,5 @@
+/// <summary>
+/// Vegetable add-on of the patty plates.
+/// </summary>
+public class AdOn1 : VegitableAdOn {
+}

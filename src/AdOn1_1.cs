@@ -1,0 +1,5 @@
+/// <summary>
+/// Vegetable add-on of the shashlik plates.
+/// </summary>
+public class AdOn1_1 : VegitableAdOn {
+}

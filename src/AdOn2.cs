@@ -1,0 +1,5 @@
+/// <summary>
+/// Vegetable add-on of the fish plates.
+/// </summary>
+public class AdOn2 : VegitableAdOn {
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Raw mandi rice (world 4), in the rice cooker: cooks on its own stoves and goes to its own plates (StoveManager, PlateManager route on
+/// this type); everything else is CookingItem.
+/// </summary>
+public class MandiRice : CookingItem {
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Raw skewer noodles (world 5): cooks on its own stoves and goes to its own plates (StoveManager, PlateManager route on
+/// this type); everything else is CookingItem.
+/// </summary>
+public class SkewerNoodles : CookingItem {
+}
