@@ -22,7 +22,6 @@ public class CookingItem : TappingItems {
 	public Stove stove;
 	public bool isCooked;
 	public bool isBurnt;
-	public int unlockedNumber;
 	/// <summary> Hidden until a level unlocks it (GameManager saves the unlock under its name). </summary>
 	public bool isUnlockedByLevel;
 

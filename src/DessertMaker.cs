@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 /// An oven (CakeMaker, PieMaker): tapped, it bakes for timeOfBaking (at once with the instant-cook
 /// boost), then makes a dish from its template and hands it on to the holders.
 /// </summary>
-public class DessertMaker : TappingItems {
+public abstract class DessertMaker : TappingItems {
 
 	[Header ("Managers")]
 	public GameManager gameManager;
@@ -25,14 +25,11 @@ public class DessertMaker : TappingItems {
 	{
 	}
 
-	protected virtual Dessert template ()
-	{
-		return null;
-	}
+	/// <summary> The dish this oven makes copies of (the holder manager's cake or pie). </summary>
+	protected abstract Dessert template ();
 
-	protected virtual void sendOnPositions (GameObject dish)
-	{
-	}
+	/// <summary> Hands the new dish to the holders. </summary>
+	protected abstract void sendOnPositions (GameObject dish);
 
 	public override void OnPointerClick (PointerEventData eventData)
 	{

@@ -5,8 +5,8 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// A plate that holds one item until tapped (OnionPlate, SheeraPlate), then hands it on to a
 /// serving plate; when no plate takes it, it keeps it. With auto-serve or instant cooking on, it
-/// hands the item on by itself as soon as it gets it; auto-serve also retries when items are
-/// served. Taps stay on either way.
+/// hands the item on by itself as soon as it gets it; auto-serve also tries again each time the
+/// game serves ready items (when a customer's order opens). Taps stay on either way.
 /// </summary>
 public abstract class IndianDishHolder : Plate {
 

@@ -55,13 +55,13 @@ public class KitchenWorld01Tests
     {
         Play.Begin();
         PlayerPrefs.SetInt(GameConstants.levelNumber + level, 1);
-        Play.Run("tap Play", "wait 1");
         if (level > 20)
         {
             PlayerPrefs.SetInt(GameConstants.keyValue, 1);
+            PlayerPrefs.SetInt(GameConstants.levelNumber + "3", 1);
             PlayerPrefs.SetInt(GameConstants.levelNumber + GameConstants.subLevels + "3", 1);
-            Play.Run("tap World1", "wait 6");
         }
+        Play.Run("tap Play", "wait 1", level > 20 ? "tap World1" : "", "wait 6");
         Play.Run("tap Level" + level, "wait 1", "tap TargetPlay", "wait 6");
         Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
     }

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,7 +17,7 @@ public class KitchenWorld45Tests
         return t.GetComponent<T>();
     }
 
-    /// <summary>Opens a level's scene as the level map's Play button does.</summary>
+    /// <summary>Opens a level's scene as picking it on the map and tapping Play do.</summary>
     static void Open(int level)
     {
         ItemsEconomy.instance.initializeData(level, 1);
@@ -52,6 +51,7 @@ public class KitchenWorld45Tests
         Play.Begin();
         PlayFromMap(121, 4);
         // Tutorial level: one customer, then the next; the hand frees the items of each order.
+        Assert.False(Get<Image>("ShawarmaBread").raycastTarget);
         Play.Run("wait 5", "tap ShawarmaBread", "tap ShawarmaMeat", "wait 5.2",
             "tap ShawarmaStove1/ShawarmaBread", "tap ShawarmaMachine1/ShawarmaMeat", "tap ShawarmaPlate1", "wait 8",
             "tap ShawarmaBread", "tap ShawarmaMeat", "wait 5.2",
@@ -60,6 +60,7 @@ public class KitchenWorld45Tests
         Assert.Contains("Level: 121 - 1", shown);
         Assert.Contains("TotalCoins: 22", shown);
         Assert.NotNull(GameObject.Find("LevelComplete"));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.levelNumber + 122));
     }
 
     [Fact]
@@ -75,6 +76,7 @@ public class KitchenWorld45Tests
         Assert.Contains("Level: 161 - 1", shown);
         Assert.Contains("TotalCoins: 48", shown);
         Assert.NotNull(GameObject.Find("LevelComplete"));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.levelNumber + 162));
     }
 
     // ------------------------------------------------------------ stoves and plates
@@ -142,7 +144,10 @@ public class KitchenWorld45Tests
         Dessert hummus = Get<Dessert>("HummusHolder1/Hummus");
         Assert.Equal("Hummus", hummus.idOfProduct);
         Assert.Equal(6, hummus.priceOfServingItem);
-        Assert.False(Get<FriesHolder>("HummusHolder1").isFree);
+        FriesHolder holder = Get<FriesHolder>("HummusHolder1");
+        Assert.False(holder.isFree);
+        Play.Run("wait 6", "tap HummusHolder1/Hummus", "wait 1");   // the second customer ordered a hummus
+        Assert.True(holder.isFree);
     }
 
     // ------------------------------------------------------------ upgrades
