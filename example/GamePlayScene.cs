@@ -181,6 +181,7 @@ public class GamePlayScene
         s.stoves.pattyStove = s.Many(2, i => s.Stove<PattyStove>("PattyStove" + i, t));
         s.plates.pattyPlates = s.Many(2, i => s.Plate<PattyPlate>("PattyPlate" + i, t));
         PattyBun bun = s.Bun<PattyBun>("Bun", t);
+        bun.nameOfItem = "V-T";
         Vegitables lettuce = s.Veg<AdOn1>("Lettuce", t, "AdOn1", 2);
         s.Sauce<AdOn3>("Ketchup", t, "AdOn3", 2);
         Fish fish = s.Raw<Fish>("Fish", t, 6);
@@ -188,7 +189,7 @@ public class GamePlayScene
         s.unlockItems.Add(fish.gameObject);
         s.stoves.fishStove = s.Many(2, i => s.Stove<FishStove>("FishStove" + i, t));
         s.plates.fishPlates = s.Many(2, i => s.Plate<FishPlate>("FishPlate" + i, t));
-        s.Bun<SausagesBun>("HotDogBun", t);
+        s.Bun<SausagesBun>("HotDogBun", t).nameOfItem = "V-P";
         s.Veg<AdOn2>("Onion", t, "AdOn2", 2);
         s.Sauce<AdOn4>("Mustard", t, "AdOn4", 2);
         Juicer juicer = s.Maker<Juicer>("Juicer", t, "Juice", 6);

@@ -13,7 +13,7 @@ public static class MainMenuScene
     static readonly string[] boostNames = { "NoBurn", "InstantCook", "NoAngry", "DoubleCoins" };
     static readonly Type[] upgradeTypes = { typeof(CakeCoinsUpgrade), typeof(SweetStrawberryCoinsUpgrade), typeof(SweetStrawberryMakerUpgrade), typeof(TemporaMeatStoveUpgrade),
         typeof(TemporaMeatUpgrade), typeof(TemporaPlatesUpgrade), typeof(TemporaRiceStoveUpgrade), typeof(TemporaRiceUpgrade), typeof(TemporaSaladUpgrade) };
-    static readonly int[] upgradeTables = { 0, 4, 4, 5, 5, 5, 5, 5, 5 };
+    static readonly int[] upgradeTables = { 0, 5, 5, 5, 5, 5, 5, 5, 5 };
 
     public static void Build()
     {
@@ -230,8 +230,8 @@ public static class MainMenuScene
         openUpgrades.pageToOpen = page;
         um.levelManager = map; um.shop = shopGo;
         um.upgradeItems = new UpgradeItems[upgradeTypes.Length];
-        um.allRackWindows = new GameObject[3];
-        int[] racks = { 0, 4, 5 };
+        um.allRackWindows = new GameObject[2];
+        int[] racks = { 0, 5 };
         for (int r = 0; r < racks.Length; r++)
         {
             GameObject rack = um.allRackWindows[r] = Kit.Go("Rack" + racks[r], page.transform, r == 0);

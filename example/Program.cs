@@ -2,6 +2,7 @@
 // file would hold them), loads scene 0, runs the frames and turns typed commands into taps.
 // Commands read from standard input: tap NAME, wait SECONDS, press KEY, show, quit.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -60,7 +61,10 @@ public static class Game
         return "unknown command: " + words[0];
     }
 
-    /// <summary>The active texts, then the coin, gem, energy and level figures.</summary>
+    /// <summary>
+    /// The active texts, what each waiting customer orders (the order icons, named as the items
+    /// the player taps), then the coin, gem, energy and level figures.
+    /// </summary>
     public static string Show()
     {
         StringBuilder sb = new StringBuilder();
@@ -69,6 +73,15 @@ public static class Game
             if (text.enabled && !string.IsNullOrEmpty(text.text))
                 sb.AppendLine(text.gameObject.name + ": " + text.text);
         }
+        Dictionary<string, string> items = new Dictionary<string, string>();
+        foreach (TappingItems item in UnityEngine.Object.FindObjectsOfType<TappingItems>())
+            if (item.nameOfItem != null)
+                items[item.nameOfItem] = item.gameObject.name;
+        foreach (Customer customer in UnityEngine.Object.FindObjectsOfType<Customer>())
+            for (int i = 0; i < customer.orderID.Count && i < customer.orders.Length; i++)
+                if (customer.orders[i].activeSelf)
+                    sb.AppendLine(customer.gameObject.name + " orders " + string.Join(" + ", ProductsGame.instance.getIngridientsList(customer.orderID[i])
+                        .ConvertAll(name => items.ContainsKey(name) ? items[name] : name)));
         sb.AppendLine("coins " + PlayerPrefs.GetInt(GameConstants.totalCoins) + ", gems " + PlayerPrefs.GetInt(GameConstants.totalGems)
             + ", energy " + PlayerPrefs.GetInt(GameConstants.totalEnergy) + ", level " + PlayerPrefs.GetInt(GameConstants.levelNumber));
         return sb.ToString();

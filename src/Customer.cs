@@ -144,7 +144,7 @@ public class Customer : MonoBehaviour
         if (bodySprites.Length != 0) body.transform.GetChild(1).GetComponent<Image>().sprite = bodySprites[1];
         else playAnimationOfCustomer(GameConstants.smileAnimCustomer,false);
         // Any order slot still active means dishes are still owed, so the reward waits until the
-        // last one is served.
+        // last one is served; a customer already rewarded has left the table list.
         for (int i = 0; i < orders.Length; i++)
         {
             if(orders[i].activeSelf == true)
@@ -152,6 +152,7 @@ public class Customer : MonoBehaviour
                 return;
             }
         }
+        if (!customerManager.customerOnTableList.Contains(this)) return;
         
         customerManager.customerServed();
         collectReward();

@@ -23,7 +23,7 @@ public class PairPlate : ServingPlate {
 		addItem (item);
 	}
 
-	public new bool canAdOnAdded ()
+	public override bool canAdOnAdded ()
 	{
 		return isSecondItemPlaced && base.canAdOnAdded ();
 	}

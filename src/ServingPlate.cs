@@ -24,7 +24,7 @@ public class ServingPlate : Plate {
 		addItem (item);
 	}
 
-	public bool canAdOnAdded ()
+	public virtual bool canAdOnAdded ()
 	{
 		return isMainItemPlaced && !isAdOn1Added && !isAdOn2Added && !isAdOn3Added && !isSentToCustomer;
 	}

@@ -196,7 +196,7 @@ public class KitchenWorld45Tests
         Play.Begin();
         PlayerPrefs.SetInt(GameConstants.levelNumber + 1, 1);
         PlayerPrefs.SetInt(GameConstants.levelNumber + 160, 1);
-        Upgrade(4, "SweetStrawberryMaker", "SweetStrawberryCoins");
+        Upgrade(5, "SweetStrawberryMaker", "SweetStrawberryCoins");
         Open(162);
         Play.Run("tap StrawberryMaker", "wait 4.5");
         Assert.Null(GameObject.Find("SweetStrawberry"));        // 6 - 1 s
