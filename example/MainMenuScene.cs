@@ -32,25 +32,25 @@ public static class MainMenuScene
         // Main menu
         menu.maineMenuUI = ui; menu.levelSelection = mapGo; menu.shop = shop;
         ui.mainMenu = menu; ui.mainMenuScreen = menuGo; ui.levelSelectionScreen = mapGo;
-        ui.textForCoins = Bar("Coins", t, out ui.coinsForShowOnBar);
-        ui.textForGems = Bar("Gems", t, out ui.gemsForShowOnBar);
+        // The coin and gem bars are shown on both screens (the menu's and the map's scripts redraw them).
+        ui.textForCoins = Bar("Coins", canvas, out ui.coinsForShowOnBar);
+        ui.textForGems = Bar("Gems", canvas, out ui.gemsForShowOnBar);
         Label(Kit.Btn("Play", t, menu.clickOnPlayButton), "Play");
         Label(Kit.Btn("Settings", t, ui.clickOnSettingsButton), "Settings");
         GameObject fan = ui.settingsButtons = Kit.Go("SettingsButtons", t);
         ui.buttonsPosition = new GameObject[4];
         ui.sound = Toggle("Sound", fan.transform, ui.clickOnToggleSound, out ui.soundOnOf);
         ui.music = Toggle("Music", fan.transform, ui.clickOnToggleMusic, out ui.musicOnOf);
-        Kit.Btn("Language", fan.transform, ui.btnChangeLanguage, false);
-        Kit.Btn("Privacy", fan.transform, ui.clickOnPrivacyButton, false);
+        Label(Kit.Btn("Language", fan.transform, ui.btnChangeLanguage, false), "Language");
+        Label(Kit.Btn("Privacy", fan.transform, ui.clickOnPrivacyButton, false), "Privacy");
         ui.soundImages = new Sprite[2]; ui.musicImages = new Sprite[2];
         GameObject shopButton = Label(Kit.Btn("Shop", t, () => ui.clickOnAboutUsOrShop(shopGo)), "Shop");
         ui.GOWCallToAction = new[] { Kit.Txt("SaleBadge", shopButton.transform, "Sale!").gameObject, null };
-        Kit.Btn("Quit", t, () => ui.clickOnAboutUsOrShop(ui.exitDialogue));
+        Label(Kit.Btn("Quit", t, () => ui.clickOnAboutUsOrShop(ui.exitDialogue)), "Quit");
         Kit.Btn("FreeCoins", t, ui.clickOnGetFreeCoins);
-        Kit.Btn("Achievements", t, ui.clickOnShowAchievments);
+        Label(Kit.Btn("Achievements", t, ui.clickOnShowAchievments), "Daily Tasks");
         Kit.Btn("Profile", t, ui.clickOnShowPlayerProfile);
         SpinWheel spin = Kit.Add<SpinWheel>("SpinWheel", canvas);
-        Kit.Btn("DailySpin", t, spin.clickOnDailySpinButton);
         GameSubscriptionHandler subs = ui.subscriptionHandler = Kit.Add<GameSubscriptionHandler>("Subscription", canvas);
         subs._getOfferButton = Kit.Btn("VIP", t, ui.showVIPDialogue).gameObject;
         subs._claimButton = Kit.Btn("Claim", t, subs.ClaimSubscriptionReward, false).gameObject;
@@ -69,9 +69,8 @@ public static class MainMenuScene
         // Level map
         map.mainMenuUI = ui; map._boostManager = bm;
         worlds.mainMenuUI = ui;
-        map.textForCoins = Bar("Coins", mapGo.transform, out Image coinsBar);
-        map.textForGems = Bar("Gems", mapGo.transform, out Image gemsBar);
-        map.coinsBar = coinsBar.GetComponent<Animation>(); map.gemsBar = gemsBar.GetComponent<Animation>();
+        map.textForCoins = ui.textForCoins; map.textForGems = ui.textForGems;
+        map.coinsBar = ui.coinsForShowOnBar.GetComponent<Animation>(); map.gemsBar = ui.gemsForShowOnBar.GetComponent<Animation>();
         Kit.Btn("Home", mapGo.transform, ui.clickOnHomeButton);
         ComingUpThings openUpgrades = null;
         openUpgrades = Kit.Btn("Upgrades", mapGo.transform, () => openUpgrades.tapOnOpenPage()).gameObject.AddComponent<ComingUpThings>();
@@ -98,7 +97,7 @@ public static class MainMenuScene
                 GameObject go = Kit.Go("Level" + n, content);
                 Level lv = map.levels[levelIndex++] = go.AddComponent<Level>();
                 lv.selfImage = go.AddComponent<Image>();
-                go.AddComponent<Button>();
+                go.AddComponent<Button>().enabled = i == 0; // a world's entry; playAnimations enables the others once reached
                 lv.levelManager = map; lv.levelNumber = n; lv.scrolViewNumber = w; lv.valueOfScroll = -200 * i;
                 lv.requiredKeys = n == 3 ? 1 : w; lv.isBonusLevel = lv.isTable1 = n == 3;
                 lv.text = Kit.Txt("Number", go.transform).gameObject;
@@ -168,9 +167,9 @@ public static class MainMenuScene
         bm.priceText = Kit.Txt("BoostPrice", bm.dialogueInformationPart.transform);
         bm.moreCoinsRequiredObject = Kit.Go("MoreGems", bm.dialogueInformationPart.transform, false);
         bm.textOfInformation = Kit.Txt("GemsShort", bm.moreCoinsRequiredObject.transform);
-        bm.buyBoostButton = Kit.Btn("BoostBuy", boostDialog.transform, bm.clickOnOkButton, false).gameObject;
-        bm.buyGemsButton = Kit.Btn("BoostGetGems", boostDialog.transform, bm.clickOnOkButton, false).gameObject;
-        bm.getFreeButton = Kit.Btn("BoostFree", boostDialog.transform, bm.clickOnOkButton, false).gameObject;
+        bm.buyBoostButton = Label(Kit.Btn("BoostBuy", boostDialog.transform, bm.clickOnOkButton, false), "Buy");
+        bm.buyGemsButton = Label(Kit.Btn("BoostGetGems", boostDialog.transform, bm.clickOnOkButton, false), "Shop");
+        bm.getFreeButton = Label(Kit.Btn("BoostFree", boostDialog.transform, bm.clickOnOkButton, false), "Free");
         Kit.Btn("BoostClose", boostDialog.transform, () => bm.clickOnCrossButtn(boostDialog));
         GameObject boostInfo = bm.dialogueInformation = Dialog("BoostLocked", canvas);
         bm.informationOfunlockItem = Localized("BoostLockedText", boostInfo.transform, "");
@@ -257,7 +256,10 @@ public static class MainMenuScene
         Kit.Btn("UpgradeOk", upgradeDialog.transform, um.clickOnOkButton);
         Kit.Btn("UpgradeClose", upgradeDialog.transform, um.clickOnCrossButtn);
         um.quantityImageOfDialogue = new Image[2]; um.advatageImageOfDialogue = new Image[2];
-        um.textQuantityOfDialogue = new Text[2]; um.textAdvantageOfDialogue = new Text[2];
+        Transform quantity = (um.quatityInformationPart = Kit.Go("QuantityInfo", upgradeDialog.transform, false)).transform;
+        Transform advantage = (um.advantageInformationPart = Kit.Go("AdvantageInfo", upgradeDialog.transform, false)).transform;
+        um.textQuantityOfDialogue = new[] { Kit.Txt("QuantityFrom", quantity), Kit.Txt("QuantityTo", quantity) };
+        um.textAdvantageOfDialogue = new[] { Kit.Txt("AdvantageFrom", advantage), Kit.Txt("AdvantageTo", advantage) };
         GameObject upgradeInfo = um.infoDialogue = Dialog("UpgradeLocked", canvas);
         um.infoDialogueText = Kit.Txt("UpgradeLockedText", upgradeInfo.transform);
         Close("UpgradeLockedClose", upgradeInfo);
@@ -304,6 +306,7 @@ public static class MainMenuScene
         spin.dailySpin = Kit.Go("DailySpinDialog", spin.transform, false);
         Transform frame = Kit.Go("WheelFrame", spin.dailySpin.transform).transform;
         spin.spin = Kit.Go("Wheel", frame);
+        Localized("DailySpinTitle", frame, "Daily Spin");
         Kit.Btn("Spin", frame, spin.clickOnSpinbutton);
         Kit.Btn("SpinClose", frame, spin.clickOnCrossButton);
         spin.claimRewardDialogue = Kit.Go("SpinReward", spin.dailySpin.transform, false);
@@ -316,6 +319,7 @@ public static class MainMenuScene
         // Subscription dialogues
         subs.mainMenuUI = ui;
         subs._subscriptionDialogue = Kit.Go("VIPDialog", subs.transform, false);
+        Kit.Txt("VIPText", subs._subscriptionDialogue.transform, "VIP: 1000 coins and 2 of every boost each day");
         Kit.Btn("Subscribe", subs._subscriptionDialogue.transform, shop.purchaseSubscription);
         Kit.Btn("VIPOffer", subs._subscriptionDialogue.transform, subs.clickOnSubscriptionOfferButton);
         Kit.Btn("VIPClose", subs._subscriptionDialogue.transform, subs.clickOnCrossButtonOfSubscription);
@@ -323,6 +327,7 @@ public static class MainMenuScene
         Kit.Btn("VIPOfferBuy", subs._subsciptionOfferDialogue.transform, shop.purchaseSubscription);
         Kit.Btn("VIPOfferClose", subs._subsciptionOfferDialogue.transform, subs.clickOnCrossButtonOfOfferDialogue);
         subs._congratulationDialogue = Kit.Go("Congrats", subs.transform, false);
+        Kit.Txt("CongratsText", subs._congratulationDialogue.transform, "Congratulations!");
         Kit.Btn("CongratsClose", subs._congratulationDialogue.transform, subs.clickOnCrossButtonOfCongrates);
 
         // Offer packs, lit in turn on the main menu
@@ -333,6 +338,8 @@ public static class MainMenuScene
             OfferPack pack = packs.offerPacks[i] = Dialog("OfferPack" + k, canvas).AddComponent<OfferPack>();
             pack.offerPackManager = packs; pack.offerPackNumber = k;
             pack.button = Kit.Btn("Offer" + k, t, () => packs.showAvailabeOfferPack(true), false).gameObject;
+            Kit.Txt("Offer" + k + "Label", pack.button.transform, "Offer pack " + k);
+            Kit.Txt("OfferPack" + k + "Text", pack.transform, "Offer pack " + k + ": one of every boost");
             Kit.Btn("OfferBuy" + k, pack.transform, () => shop.clickOnPacks(k));
             Kit.Btn("OfferClose" + k, pack.transform, pack.clickOnCrossButton);
         }
@@ -341,10 +348,13 @@ public static class MainMenuScene
         LocalizationManager languages = Kit.Add<LocalizationManager>("Localization", canvas);
         languages.languageDialogue = Dialog("LanguageDialog", canvas);
         foreach (string file in new[] { "English", "French", "Spanish" })
-            Kit.Btn(file, languages.languageDialogue.transform, () => ui.SetLanguge(file));
+            Kit.Txt(file + "Label", Kit.Btn(file, languages.languageDialogue.transform, () => ui.SetLanguge(file)).transform, file);
+        Localized("LanguageTitle", languages.languageDialogue.transform, "Choose a language");
         GameObject consent = ui.consentDialogue = Dialog("Consent", canvas);
+        Localized("PrivacyText", consent.transform, "Privacy");
         Close("PrivacyClose", consent);
         GameObject exit = ui.exitDialogue = Dialog("ExitDialog", canvas);
+        Localized("QuitText", exit.transform, "Quit");
         Kit.Btn("QuitYes", exit.transform, ui.clickOnQuitButton);
         Kit.Btn("PlayOn", exit.transform, ui.clickOnPlayOn);
         Tutorial tutorial = Kit.Add<Tutorial>("Tutorial", canvas);

@@ -1,6 +1,7 @@
 // The example plays the engine's part: it registers the scenes (built in code, as a Unity scene
 // file would hold them), loads scene 0, runs the frames and turns typed commands into taps.
-// Commands read from standard input: tap NAME, wait SECONDS, press KEY, show, quit.
+// Commands read from standard input: tap NAME, wait SECONDS, press KEY, offer PRODUCT PRICEFACTOR
+// COUNTFACTOR HOURS, show, quit.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -45,10 +46,17 @@ public static class Game
                 Engine.Frame();
                 return hit ? "" : "nothing to tap at " + arg;
             case "wait":
-                Engine.Step(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+                Engine.Step(Number(arg));
                 return "";
             case "press":
                 Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                Engine.Frame();
+                return "";
+            case "offer":
+                // offer PRODUCT PRICEFACTOR COUNTFACTOR HOURS: the offers server delivers a special offer.
+                string[] o = arg.Split(' ');
+                GameOfWhales.DeliverOffer(new SpecialOffer { id = o[0], product = o[0], priceFactor = Number(o[1]), countFactor = Number(o[2]),
+                    finishedTime = DateTimeOffset.UtcNow.AddHours(Number(o[3])).ToUnixTimeMilliseconds() });
                 Engine.Frame();
                 return "";
             case "show":
@@ -59,6 +67,11 @@ public static class Game
                 return "";
         }
         return "unknown command: " + words[0];
+    }
+
+    static float Number(string text)
+    {
+        return float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -75,7 +88,7 @@ public static class Game
         }
         Dictionary<string, string> items = new Dictionary<string, string>();
         foreach (TappingItems item in UnityEngine.Object.FindObjectsOfType<TappingItems>())
-            if (item.nameOfItem != null)
+            if (item.nameOfItem != null && !item.name.EndsWith("(Clone)"))
                 items[item.nameOfItem] = item.gameObject.name;
         foreach (Customer customer in UnityEngine.Object.FindObjectsOfType<Customer>())
             for (int i = 0; i < customer.orderID.Count && i < customer.orders.Length; i++)
@@ -91,7 +104,7 @@ public static class Game
     {
         string save = args.Length > 1 && args[0] == "--save" ? args[1] : Path.Combine(Environment.CurrentDirectory, "save");
         Begin(save);
-        Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name + ". Commands: tap NAME, wait SECONDS, press KEY, show, quit");
+        Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name + ". Commands: tap NAME, wait SECONDS, press KEY, offer PRODUCT PRICEFACTOR COUNTFACTOR HOURS, show, quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -140,6 +140,7 @@ public class DailyTaskUI : MonoBehaviour
                 // Assigning to this property passes the reward amount to ItemsEconomy; the shown
                 // code treats it as adding, since boosts pass 1.
                 ItemsEconomy.instance.SET_GET_TOTAL_COINS_OF_GAME = task._rewardModel._quantity;
+                mainMenuUI.showCoins();
                 Destroy(gameObj);
             });
         }
@@ -149,6 +150,7 @@ public class DailyTaskUI : MonoBehaviour
             {
                 SoundManager._instance.coinsAddSound(1f);
                 ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME = task._rewardModel._quantity;
+                mainMenuUI.showGems();
                 Destroy(gameObj);
             });
         }
@@ -189,7 +191,5 @@ public class DailyTaskUI : MonoBehaviour
         _tickImage.SetActive(true);
         _collectButton.SetActive(false);
         rewardTextObj.SetActive(false);
-        mainMenuUI.showCoins();
-        mainMenuUI.showGems();
     }
 }

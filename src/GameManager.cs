@@ -356,11 +356,12 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// customerCounter is 1-based, so customer n takes levelDataList[n - 1]. Past the end of the
-    /// list, idsOfOrders keeps the previous order, and the customer is sent with that order again.
+    /// customerCounter is 1-based, so customer n takes levelDataList[n - 1]. Outside the list (past
+    /// its end, or below 1 after GetMoreCostumers on a tutorial level, which starts with one
+    /// customer), idsOfOrders keeps the previous order, and the customer is sent with it again.
     /// </summary>
     public void prePareOrder() {
-        if (customerCounter <= ItemsEconomy.instance.levelDataList.Count) {
+        if (customerCounter >= 1 && customerCounter <= ItemsEconomy.instance.levelDataList.Count) {
             idsOfOrders = ItemsEconomy.instance.levelDataList[customerCounter - 1];
         }
     }

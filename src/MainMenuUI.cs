@@ -85,6 +85,8 @@ public class MainMenuUI : MonoBehaviour {
 			music.sprite = musicImages [0];
 		else
 			music.sprite = musicImages [1];
+		soundOnOf [0].SetActive (sound.sprite == soundImages [0]); soundOnOf [1].SetActive (sound.sprite != soundImages [0]);
+		musicOnOf [0].SetActive (music.sprite == musicImages [0]); musicOnOf [1].SetActive (music.sprite != musicImages [0]);
 		energyHandler.calculateEnergy ();
 
 		// The offer pack is shown only while the target-screen flag is unset (0).

@@ -82,8 +82,11 @@ public class KitchenWorld01Tests
         Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
 
         Open(21);                                  // the two customers leave unserved
+        Play.Run("wait 70", "tap Warning/Yes", "wait 8");
+        GameManager gm = Get<GameManager>("GameManager");
+        Assert.NotEmpty(gm.customerManager.customerOnTableList);   // the video brought more customers
         Play.Run("wait 70");
-        Assert.True(Get<GameManager>("GameManager").warningDialogue.activeSelf);
+        Assert.True(gm.warningDialogue.activeSelf);
         Play.Run("tap Warning/No", "wait 1");
         Assert.True(Get<GameComplete>("GameComplete").levelFailDialogue.activeSelf);
     }

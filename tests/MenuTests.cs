@@ -69,9 +69,12 @@ public class MenuTests
     public void Job03_LevelMapLocksByKeysOpensTheTargetScreenAndPlaysTheLevel()
     {
         PlayerPrefs.SetInt(GameConstants.keyValue, 0);
+        Play.Run("tap Play", "wait 1", "tap Level2", "wait 1");
+        Assert.False(Shown("Target"));
         PlayerPrefs.SetInt(GameConstants.levelNumber + "2", 1);
+        PlayerPrefs.SetInt(GameConstants.levelNumber + "3", 1);
         PlayerPrefs.SetInt(GameConstants.levelNumber + GameConstants.subLevels + "1", 1);
-        Play.Run("tap Play", "wait 1", "tap Level3", "wait 1");
+        Play.Run("tap Home", "tap Play", "wait 1", "tap Level3", "wait 1");
         Assert.True(Shown("WhyLocked"));
         Assert.Contains("KeysNeeded: 0/1", Play.Run("show"));
         Transform stars = MapLevel(1).starParent.transform;
@@ -140,6 +143,7 @@ public class MenuTests
         Assert.Contains("Task1Progress: 1 / 1", Play.Run("show"));
         Play.Run("tap Collect1", "wait 2");
         Assert.Equal(gems + 10, Gems);
+        Assert.Contains("Gems: " + Gems, Play.Run("show"));
         Assert.False(Shown("Collect1"));
         Assert.Equal(1, PlayerPrefs.GetInt("UpgradeItems0" + GameConstants.CollectedReward));
     }
@@ -245,6 +249,7 @@ public class MenuTests
         Assert.Equal(coins + 10, Coins);
         Play.Run("tap Play", "wait 1", "tap FreeGems", "wait 1");
         Assert.Equal(gems + RemoteValues.Instance.getRemoteValue("GemOnRewardedVideo"), Gems);
+        Assert.Contains("Gems: " + Gems, Play.Run("show"));
         Assert.True(Gems > gems);
         Assert.False(Shown("FreeGems"));
         Play.Run("tap Shop", "wait 1", "tap ShopFreeCoins", "wait 1");
@@ -319,6 +324,7 @@ public class MenuTests
         Assert.Same(ui.soundImages[1], ui.sound.sprite);
         Assert.Same(ui.musicImages[0], ui.music.sprite);
         Assert.True(Shown("Offer2"));
+        Assert.Contains("SoundOff: Sound off", Play.Run("tap Settings", "wait 1", "show"));
     }
 
     [Fact]
