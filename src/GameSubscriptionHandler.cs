@@ -45,7 +45,7 @@ public class GameSubscriptionHandler : MonoBehaviour
             instance = this;
         }
     }
-    void Start() { if (InAppPurchases.instance != null) initializeSubscription(); }
+    void Start() { initializeSubscription(); }
 
     public void initializeSubscription()
     {

@@ -4,7 +4,4 @@
 /// </summary>
 public class PattyBun : Bun
 {
-	public override void upgradeItem ()
-	{
-	}
 }

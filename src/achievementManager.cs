@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-/// <summary>Counters of play shown on the statistics screen.</summary>
+/// <summary>Counters of play, saved with the achievements.</summary>
 [Serializable]
 public class AchievementStatistics
 {

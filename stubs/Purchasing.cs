@@ -39,7 +39,6 @@ namespace UnityEngine.Purchasing
 
     public class ProductMetadata
     {
-        public string localizedPriceString = "$0.01";
         public decimal localizedPrice = 0.01m;
         public string isoCurrencyCode = "USD";
     }
@@ -48,7 +47,6 @@ namespace UnityEngine.Purchasing
     {
         public ProductDefinition definition;
         public ProductMetadata metadata = new ProductMetadata();
-        public bool availableToPurchase = true;
         public string transactionID;
         internal string boughtReceipt;
 

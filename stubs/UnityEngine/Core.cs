@@ -42,7 +42,7 @@ namespace UnityEngine
         internal static void Clear() { pressed.Clear(); down.Clear(); }
     }
 
-    public enum RuntimePlatform { WindowsEditor = 7, Android = 11, IPhonePlayer = 8 }
+    public enum RuntimePlatform { Android = 11 }
 
     public static class Application
     {
@@ -104,7 +104,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
     // Public fields (and [SerializeField] ones) of [Serializable] types, as the engine's serializer takes them.
@@ -209,9 +208,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, int> integers = new Dictionary<string, int>();
-        public void SetInteger(string name, int value) => integers[name] = value;
-        public int GetInteger(string name) => integers.TryGetValue(name, out int v) ? v : 0;
+        public void SetInteger(string name, int value) { }
     }
 
     public class ParticleSystem : Component
@@ -254,9 +251,8 @@ namespace UnityEngine
     public static class Handheld
     {
         internal static AndroidActivityIndicatorStyle style = AndroidActivityIndicatorStyle.DontShow;
-        internal static bool indicatorShown;
         public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) => Handheld.style = style;
-        public static void StartActivityIndicator() { indicatorShown = style != AndroidActivityIndicatorStyle.DontShow; Debug.Log("Activity indicator " + style); }
+        public static void StartActivityIndicator() => Debug.Log("Activity indicator " + style);
     }
 }
 

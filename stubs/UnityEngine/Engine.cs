@@ -24,7 +24,7 @@ namespace UnityEngine
         internal static bool building, inFrame;
         internal static List<GameObject> built = new List<GameObject>();
         internal static int frameCount;
-        internal static double scaledTime, realTime;
+        internal static double scaledTime;
         static List<Action> later = new List<Action>();
         internal static Action pendingLoad;
 
@@ -45,7 +45,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = frameTime;
             Time.deltaTime = frameTime * Time.timeScale;
             scaledTime += Time.deltaTime;
-            realTime += frameTime;
             Time.time = (float)scaledTime;
             Input.BeginFrame();
             List<Action> due = later;

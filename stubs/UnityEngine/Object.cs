@@ -198,7 +198,6 @@ namespace UnityEngine
             _parent.children.Remove(this);
             _parent.children.Insert(Math.Clamp(index, 0, _parent.children.Count), this);
         }
-        public int GetSiblingIndex() => _parent == null ? 0 : _parent.children.IndexOf(this);
 
         internal string path => _parent == null ? name : _parent.path + "/" + name;
     }
@@ -288,25 +287,24 @@ namespace UnityEngine
 
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public sealed class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float time) { seconds = time; } }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
-        int resumeFrame; double resumeScaled = double.MinValue, resumeReal = double.MinValue;
+        int resumeFrame; double resumeScaled = double.MinValue;
         Coroutine waitFor; AsyncOperation waitOp;
         internal IEnumerator Root { get; }
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; Root = routine; stack.Push(routine); }
 
         internal bool Ready => Engine.frameCount >= resumeFrame && Engine.scaledTime >= resumeScaled - 1e-5
-            && Engine.realTime >= resumeReal - 1e-5 && (waitFor == null || waitFor.done) && (waitOp == null || waitOp.isDone);
+            && (waitFor == null || waitFor.done) && (waitOp == null || waitOp.isDone);
 
         internal void Step()
         {
-            waitFor = null; waitOp = null; resumeScaled = resumeReal = double.MinValue;
+            waitFor = null; waitOp = null; resumeScaled = double.MinValue;
             while (!done)
             {
                 if (!owner.alive) { done = true; return; }
@@ -325,7 +323,6 @@ namespace UnityEngine
                 {
                     case IEnumerator inner: stack.Push(inner); continue;
                     case WaitForSeconds w: resumeScaled = Engine.scaledTime + w.seconds; break;
-                    case WaitForSecondsRealtime w: resumeReal = Engine.realTime + w.seconds; break;
                     case Coroutine c: waitFor = c; break;
                     case AsyncOperation op: waitOp = op; break;
                 }

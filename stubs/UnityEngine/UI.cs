@@ -14,8 +14,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToArray()) call();
@@ -50,15 +48,13 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public float fillAmount = 1f;
-        internal Sprite sizedTo;
-        // Sizes the image to its sprite's pixels (nothing is drawn here: only the sprite it was sized to is kept).
-        public void SetNativeSize() => sizedTo = sprite;
+        // Sizes the image to its sprite's pixels (nothing is drawn here, so it does nothing).
+        public void SetNativeSize() { }
     }
 
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Outline : MonoBehaviour
@@ -68,11 +64,10 @@ namespace UnityEngine.UI
 
     public class Button : MonoBehaviour, IPointerClickHandler
     {
-        public bool interactable = true;
         public UnityEvent onClick = new UnityEvent();
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (isActiveAndEnabled && interactable) onClick.Invoke();
+            if (isActiveAndEnabled) onClick.Invoke();
         }
     }
 }
