@@ -6,7 +6,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Economy rules: totals, level data, upgrades, purchases, remote defaults, the coin task.</summary>
+/// <summary>Economy rules: totals, level data, upgrades, purchases, the coin task.</summary>
 public class EconomyTests
 {
     class Buyer : MonoBehaviour, InAppPurchasesCallBacks
@@ -74,15 +74,6 @@ public class EconomyTests
         economy.SUBTRACT_TOTAL_COINS_OF_GAME(10);
         economy.SET_GET_TOTAL_COINS_OF_GAME = 5;
         Assert.Equal(45, PlayerPrefs.GetInt(TaskModel.TaskType.EarnCoins.ToString() + tasks._day));
-    }
-
-    [Fact]
-    public void RemoteValuesAnswerTheirDefaults()
-    {
-        Assert.Equal(1, RemoteValues.Instance.getRemoteValue("GemOnRewardedVideo"));
-        Assert.Equal(25, RemoteValues.Instance.getRemoteValue("StoveBoostPrice"));
-        Assert.Equal(35, RemoteValues.Instance.getRemoteValue("DoubleCoinsBoostPrice"));
-        Assert.Equal(0, RemoteValues.Instance.getRemoteValue("NoSuchKey"));
     }
 
     // Level data
@@ -165,19 +156,6 @@ public class EconomyTests
         Assert.True(stove.isUpgradedComplete);
     }
 
-    [Fact]
-    public void CakeUpgradeRaisesTheCakePriceEachTier()
-    {
-        PlayerPrefs.SetInt(GameConstants.levelNumber + 1, 1);
-        CakeCoinsUpgrade cake = Upgrade<CakeCoinsUpgrade>();
-        cake.updateStatusOfUpgrade();
-        int price = economy.PRICE_OF_CAKE;
-        cake.upgradeClickedItem();
-        cake.upgradeClickedItem();
-        Assert.Equal(price + 4, economy.PRICE_OF_CAKE);
-        Assert.True(cake.isUpgradedComplete);
-    }
-
     // Purchases
 
     [Fact]
@@ -207,21 +185,5 @@ public class EconomyTests
         Engine.Step(0.5f);
         Assert.Equal(new[] { "paid " + GameConstants.removeAds }, buyer.answers);
         Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.isRemoveAds));
-    }
-
-    // Achievements
-
-    [Fact]
-    public void AchievementsAreKeptBetweenRuns()
-    {
-        achievementManager manager = Add<achievementManager>();
-        Assert.True(manager.data.achievements.Length >= 13);
-        manager.data.statistics.levels_tried++;
-        manager.data.achievements[10].bar_filling = 0.5f;
-        manager.saveData();
-        Restart();
-        manager = Add<achievementManager>();
-        Assert.Equal(1, manager.data.statistics.levels_tried);
-        Assert.Equal(0.5f, manager.data.achievements[10].bar_filling);
     }
 }

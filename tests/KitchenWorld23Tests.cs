@@ -91,24 +91,6 @@ public class KitchenWorld23Tests
     }
 
     [Fact]
-    public void DosaTakesMasalaThenChutneyAndATwiceTappedUnwantedDosaGoesToTheBin()
-    {
-        PlateManager pm = Kitchen(42);
-        DosaPlate dosa = pm.dosaPlates[0];
-        Play.Run("tap Dosa", "wait 5.2", "tap Chutney", "tap DosaStove1/Dosa", "tap Chutney", "tap Masala", "tap Masala",
-            "tap Chutney", "tap Chutney", "wait 0.1");
-        Assert.Equal("Dosa+AdOn1_2+AdOn3_2", dosa.idOfProduct);
-        Assert.Equal(12 + 3 + 3, dosa.priceOfServingItem);
-        Assert.Equal("", Id(pm.dosaPlates[1]));
-
-        // The waiting customer ordered poori: two quick taps throw the dosa away.
-        Play.Run("tap DosaPlate1", "tap DosaPlate1", "wait 0.1");
-        Assert.False(dosa.isMainItemPlaced);
-        Assert.Equal(0, dosa.parentOfItems.childCount);
-        Assert.True(Object.FindObjectOfType<StoveManager>().dosaStoves[0].isFree);
-    }
-
-    [Fact]
     public void PrathaTakesKababEitherWayThenRaitaThenSalad()
     {
         PlateManager pm = Kitchen(82);

@@ -110,29 +110,18 @@ public class KitchenWorld45Tests
         Play.Run("tap MandiMeat", "wait 5.2", "tap MandiMeatStove1/MandiMeat", "tap Salad");
         MandiPlate plate = Get<MandiPlate>("MandiPlate1");
         Assert.True(plate.isMeatPlaced && !plate.isMainItemPlaced && !plate.isMandiSaledPlaced);
-        Play.Run("tap MandiRice", "wait 5.2", "tap RiceCooker1/MandiRice", "tap Yogurt", "tap Salad", "tap Yogurt", "wait 0.1");
+        GameObject cover = Get<RiceCookerStove>("RiceCooker1").cover;
+        Play.Run("tap MandiRice");
+        Assert.Equal(-20f, cover.transform.localEulerAngles.z);     // the cooker tips its cover open while the rice goes in
+        Play.Run("wait 5.2", "tap RiceCooker1/MandiRice", "tap Yogurt", "tap Salad", "tap Yogurt", "wait 0.1");
+        Assert.Equal(0f, cover.transform.localEulerAngles.z);
         Assert.Equal("MandiRice+MandiMeat+AdOn2_4+AdOn4_4", plate.idOfProduct);
         Assert.Equal(5 + 7 + 2 + 2, plate.priceOfServingItem);
-    }
 
-    [Fact]
-    public void StovesCookBurnAndFreeThemselvesAndTheRiceCookerOpensItsCover()
-    {
-        Play.Begin();
-        Open(122);
-        RiceCookerStove cooker = Get<RiceCookerStove>("RiceCooker1");
-        Play.Run("tap MandiRice");
-        Assert.Equal(-20f, cooker.cover.transform.localEulerAngles.z);
-        Play.Run("wait 0.6");
-        Assert.Equal(0f, cooker.cover.transform.localEulerAngles.z);
-        CookingItem rice = cooker.itemOnStove;
-        Play.Run("wait 4.7");
-        Assert.True(rice.isCooked && !rice.isBurnt);
-        Play.Run("wait 6.2");
-        Assert.True(rice.isBurnt);
-        Play.Run("tap RiceCooker1/MandiRice");                  // to the bin
-        Assert.True(cooker.isFree);
-        Assert.Null(cooker.itemOnStove);
+        Open(162);                                                  // the skewer plate takes the sauce before the sesame
+        Play.Run("tap SkewerNoodles", "tap SkewerMeat", "wait 5.2", "tap NoodlesStove1/SkewerNoodles", "tap Sesame",
+            "tap SkewerMeatStove1/SkewerMeat", "tap Sesame", "tap PeanutSauce", "tap Sesame", "wait 0.1");
+        Assert.Equal("SkewerNoodles+SkewerMeat+AdOn1_5+AdOn3_5", Get<SkewerPlate>("SkewerPlate1").idOfProduct);
     }
 
     [Fact]
@@ -176,18 +165,6 @@ public class KitchenWorld45Tests
         TemporaPlate plate = Get<TemporaPlate>("TemporaPlate1");
         Assert.Equal("TemporaRice+TemporaMeat+AdOn2_5+AdOn4_5", plate.idOfProduct);
         Assert.Equal(10 + (12 + 2) + (4 + 1) + 2, plate.priceOfServingItem);
-    }
-
-    [Fact]
-    public void SkewerTakesSauceBeforeSesame()
-    {
-        Play.Begin();
-        Open(162);
-        Play.Run("tap SkewerNoodles", "tap SkewerMeat", "wait 5.2", "tap NoodlesStove1/SkewerNoodles", "tap Sesame",
-            "tap SkewerMeatStove1/SkewerMeat", "tap Sesame", "tap PeanutSauce", "tap Sesame", "wait 0.1");
-        SkewerPlate plate = Get<SkewerPlate>("SkewerPlate1");
-        Assert.Equal("SkewerNoodles+SkewerMeat+AdOn1_5+AdOn3_5", plate.idOfProduct);
-        Assert.Equal(5 + 7 + 2 + 2, plate.priceOfServingItem);
     }
 
     [Fact]

@@ -114,6 +114,10 @@ public class MenuTests
         Assert.Equal(400, Coins);
         Assert.Equal(cake + 2, Economy.PRICE_OF_CAKE);
         Assert.Contains("coinsInfoText: 900", Play.Run("show"));
+        Economy.SET_GET_TOTAL_COINS_OF_GAME = 500;
+        Play.Run("tap CakeCoins", "wait 1", "tap UpgradeOk", "wait 1");
+        Assert.Equal(cake + 4, Economy.PRICE_OF_CAKE);
+        Assert.True(UnityEngine.Object.FindObjectOfType<CakeCoinsUpgrade>().isUpgradedComplete);
     }
 
     [Fact]
@@ -187,7 +191,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job14_AchievementsAndStatisticsAreKeptAndShown()
+    public void Job14_AchievementsAndStatisticsAreKept_TheStatsDialogueOpensAndCloses()
     {
         BuyCakeUpgrade();
         Assert.Equal(2, achievementManager.instance.data.achievements[2].status);
@@ -196,6 +200,7 @@ public class MenuTests
 
         Restart();
         Assert.Equal(2, achievementManager.instance.data.achievements[2].status);
+        Assert.Equal(1f, achievementManager.instance.data.achievements[2].bar_filling);
         Assert.Equal(3, achievementManager.instance.data.statistics.levels_tried);
         Play.Run("tap Profile", "wait 1");
         Assert.True(Shown("Stats"));
