@@ -295,7 +295,7 @@ public class GamePlayScene
         {
             seat.customerManager = customers; seat.timeToReachPosition = 1f; seat.timeToOutPosition = 1f;
         }
-        customers.customer = Many(4, i => Customer("Customer" + i, hall, customers));
+        customers.customer = Many(3, i => Customer("Customer" + i, hall, customers));
 
         // HUD.
         Transform ui = Kit.Go("UI", root.transform).transform;
@@ -328,7 +328,7 @@ public class GamePlayScene
         uiManager.loading = Kit.Go("Loading", ui, false);
         Kit.Btn("Pause", hud.transform, uiManager.clickOnPauseButton);
 
-        // Pause dialog with the boosts; energy dialog on exit.
+        // Pause dialog with the boosts; energy dialog on exit, on the pause dialog's popup (Exit shows it there).
         GameObject pause = uiManager.pauseDialogue = Dialog("Pause", ui);
         Kit.Btn("Continue", pause.transform, () => uiManager.clickOnContineuButton(pause));
         Kit.Btn("Exit", pause.transform, uiManager.clickOnExitButton);
@@ -347,7 +347,7 @@ public class GamePlayScene
         GameObject boostInfo = boostsManager.dialogueInformation = Dialog("BoostInfo", ui);
         boostsManager.informationOfunlockItem = Localized("Information", boostInfo.transform);
         Kit.Btn("Close", boostInfo.transform, () => boostsManager.clickOnCrossButtn(boostInfo));
-        GameObject energy = uiManager.energyDialogue = Dialog("Energy", ui);
+        GameObject energy = uiManager.energyDialogue = Kit.Go("Energy", pause.transform.parent, false);
         Kit.Btn("Yes", energy.transform, uiManager.clickOnYesEnergyButton);
         Kit.Btn("No", energy.transform, () => uiManager.clickOnContineuButton(energy));
 

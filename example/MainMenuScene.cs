@@ -252,7 +252,8 @@ public static class MainMenuScene
             Kit.Go("Recommended", go.transform, false);
         }
         GameObject upgradeDialog = um.unlockItemDialogue = Dialog("UpgradeDialog", canvas);
-        um.textOfInformation = Kit.Txt("CoinsShort", upgradeDialog.transform);
+        um.dialogueInformationPart = Kit.Go("CoinsInfo", upgradeDialog.transform, false);
+        um.textOfInformation = Kit.Txt("CoinsShort", um.dialogueInformationPart.transform);
         Kit.Btn("UpgradeOk", upgradeDialog.transform, um.clickOnOkButton);
         Kit.Btn("UpgradeClose", upgradeDialog.transform, um.clickOnCrossButtn);
         um.quantityImageOfDialogue = new Image[2]; um.advatageImageOfDialogue = new Image[2];
@@ -421,6 +422,7 @@ public static class MainMenuScene
     {
         GameObject go = null;
         go = Kit.Btn("World" + world, map, () => worlds.loadWorld(go)).gameObject;
+        if (!previous) go.GetComponent<Button>().onClick.AddListener(worlds.unlockWorld);   // its second listener: the 5 gems, given once
         NewWorld nw = go.AddComponent<NewWorld>();
         nw.needKeys = nw.worldNumber = nw.gpNumber = world;
         nw.showLevelNumber = nw.animateLevelNumber = showLevel;

@@ -336,10 +336,10 @@ public class GameManager : MonoBehaviour {
             rewardOfItems = 2 * rewardOfItems;
         }
         currentCoins = currentCoins + rewardOfItems;
-        showCoins();
-        showGems();
         // Only this reward is assigned here, while currentCoins holds the level's running total.
         ItemsEconomy.instance.SET_GET_TOTAL_COINS_OF_GAME = rewardOfItems;
+        showCoins();
+        showGems();
         if (currentTask == (int)TargetedItemNumber.Coins) {
             uiManager.updateTargetedBar(currentCoins);
         } else if(currentTask == (int)TargetedItemNumber.Dishes) {

@@ -29,7 +29,7 @@ public class ServingPlate : Plate {
 		return isMainItemPlaced && !isAdOn1Added && !isAdOn2Added && !isAdOn3Added && !isSentToCustomer;
 	}
 
-	public bool canAd_AdOnOf1 ()
+	public virtual bool canAd_AdOnOf1 ()
 	{
 		return isAdOn1Added && !isAdOn3Added && !isSentToCustomer;
 	}

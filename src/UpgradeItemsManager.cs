@@ -69,9 +69,10 @@ public class UpgradeItemsManager : MonoBehaviour
             if (offer != null)
             {
 
-                // The factor is set before newPrice is read below, so the label shows the price
-                // after the offer is applied.
+                // The factor and the item's price (its Start has not run yet) are set before
+                // newPrice is read below, so the label shows the price after the offer is applied.
                 item.priceFactor = offer.priceFactor;
+                item.updateStatusOfUpgrade();
 
                 StoreUpgradeGOW newText = Instantiate(_prefabGOW);
                 newText.transform.SetParent(item.coinsInfoText.transform.parent);

@@ -89,6 +89,10 @@ public class KitchenWorld01Tests
         Assert.True(gm.warningDialogue.activeSelf);
         Play.Run("tap Warning/No", "wait 1");
         Assert.True(Get<GameComplete>("GameComplete").levelFailDialogue.activeSelf);
+
+        Open(22);                                  // four customers to come, three seats, none served: it ends
+        Play.Run("wait 120", "tap Warning/No", "wait 1");
+        Assert.True(Get<GameComplete>("GameComplete").levelFailDialogue.activeSelf);
     }
 
     [Fact]
@@ -102,6 +106,8 @@ public class KitchenWorld01Tests
         Play.Run("tap Pause", "wait 1", "tap NoBurnBoost", "tap Pause/Continue", "wait 1", "tap Patty", "wait 30");
         Patty patty = Get<PattyStove>("PattyStove1").itemOnStove.GetComponent<Patty>();
         Assert.True(patty.isCooked && !patty.isBurnt);
+        Play.Run("tap Pause", "wait 1", "tap Exit", "wait 1", "tap Energy/Yes", "wait 2");   // Exit asks for the energy
+        Assert.Equal("Main Menu", SceneManager.GetActiveScene().name);
     }
 
     [Fact]

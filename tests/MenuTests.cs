@@ -172,6 +172,7 @@ public class MenuTests
     [Fact]
     public void Job13_WorldOpensWithKeysAndItsLevelLoadsItsKitchen()
     {
+        int gems = Gems;
         PlayerPrefs.SetInt(GameConstants.levelNumber + "3", 1);
         PlayerPrefs.SetInt(GameConstants.keyValue, 0);
         Play.Run("tap Play", "wait 1", "tap World1", "wait 1");
@@ -181,6 +182,7 @@ public class MenuTests
         Play.Run("tap WhyLockedClose", "tap Home", "tap Play", "wait 1", "tap World1", "wait 6");
         Assert.True(Shown("Map1"));
         Assert.False(Shown("Map0"));
+        Assert.Equal(gems + 5, Gems);                       // the new world's gems
         Play.Run("tap Level21", "wait 1", "tap TargetPlay", "wait 2");
         Assert.Equal(1, Economy.gpNumber);
         Assert.Equal("GamePlay", Scene);
