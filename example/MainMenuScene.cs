@@ -6,8 +6,9 @@ using UnityEngine.UI;
 
 public static class MainMenuScene
 {
-    // The levels of the level data on each world's map; level 3 is the bonus level.
-    static readonly int[][] mapLevels = { new[] { 1, 2, 3 }, new[] { 21, 22 }, new[] { 41, 42 }, new[] { 81, 82 }, new[] { 121, 122 }, new[] { 161, 162 } };
+    // The levels of each world's map, in a row: world w holds worldStarts[w] to worldStarts[w + 1] - 1.
+    static readonly int[] worldStarts = { 1, 21, 41, 81, 121, 161, 201 };
+    const int bonusLevel = 10;
     static readonly Type[] boostTypes = { typeof(StoveBoost), typeof(StoveInstantBoost), typeof(CustomerBoost), typeof(DoubleCoinsBoost) };
     static readonly string[] boostTexts = { "Food never burns on the stoves!", "Food cooks instantly!", "Customers never get angry!", "Double coins for every dish!" };
     static readonly string[] boostNames = { "NoBurn", "InstantCook", "NoAngry", "DoubleCoins" };
@@ -80,26 +81,25 @@ public static class MainMenuScene
         freeGems = Kit.Btn("FreeGems", mapGo.transform, () => freeGems.onClick()).gameObject.AddComponent<RewardedGems>();
         freeGems._rewardText = Kit.Txt("FreeGemsAmount", freeGems.transform);
         freeGems._mainMenuUI = ui;
-        map.scrolViews = new GameObject[mapLevels.Length];
-        map.levels = new Level[13];
-        int levelIndex = 0;
-        for (int w = 0; w < mapLevels.Length; w++)
+        int worldCount = worldStarts.Length - 1;
+        map.scrolViews = new GameObject[worldCount];
+        map.levels = new Level[worldStarts[worldCount] - 1];
+        for (int w = 0; w < worldCount; w++)
         {
             GameObject view = map.scrolViews[w] = Kit.Go("Map" + w, mapGo.transform, w == 0);
             Transform content = Kit.Go("Content", view.transform).transform;
-            GameObject next = w + 1 < mapLevels.Length ? World(worlds, view.transform, w + 1, mapLevels[w][mapLevels[w].Length - 1], false) : null;
+            int first = worldStarts[w], last = worldStarts[w + 1] - 1;
+            GameObject next = w + 1 < worldCount ? World(worlds, view.transform, w + 1, last, false) : null;
             if (w > 0)
                 World(worlds, view.transform, w - 1, 0, true);
-            for (int i = 0; i < mapLevels[w].Length; i++)
+            for (int n = first; n <= last; n++)
             {
-                int n = mapLevels[w][i];
-                bool last = i == mapLevels[w].Length - 1;
                 GameObject go = Kit.Go("Level" + n, content);
-                Level lv = map.levels[levelIndex++] = go.AddComponent<Level>();
+                Level lv = map.levels[n - 1] = go.AddComponent<Level>();
                 lv.selfImage = go.AddComponent<Image>();
-                go.AddComponent<Button>().enabled = i == 0; // a world's entry; playAnimations enables the others once reached
-                lv.levelManager = map; lv.levelNumber = n; lv.scrolViewNumber = w; lv.valueOfScroll = -200 * i;
-                lv.requiredKeys = n == 3 ? 1 : w; lv.isBonusLevel = lv.isTable1 = n == 3;
+                go.AddComponent<Button>().enabled = n == first; // a world's entry; playAnimations enables the others once reached
+                lv.levelManager = map; lv.levelNumber = n; lv.scrolViewNumber = w; lv.valueOfScroll = -200 * (n - first);
+                lv.requiredKeys = n == bonusLevel ? 1 : w; lv.isBonusLevel = lv.isTable1 = n == bonusLevel;
                 lv.text = Kit.Txt("Number", go.transform).gameObject;
                 lv.text.AddComponent<Outline>();
                 lv.starParent = Kit.Go("Stars", go.transform);
@@ -108,10 +108,10 @@ public static class MainMenuScene
                 lv.keyObject = Kit.Go("Key", go.transform, false);
                 lv.keyObject.AddComponent<Image>(); lv.keyObject.AddComponent<Animation>();
                 lv.keyMovePosition = new Transform[2];
-                lv.newWorldButton = next;
-                if (last && next != null) { lv.slotKeys = w + 1; lv.keyStatus = Kit.Txt("KeysToNextWorld", go.transform); }
+                bool toNextWorld = n == last && next != null;
+                if (toNextWorld) { lv.newWorldButton = next; lv.slotKeys = w + 1; lv.keyStatus = Kit.Txt("KeysToNextWorld", go.transform); }
                 Kit.Fill(lv);
-                if (!(last && next != null)) lv.keyStatus = null;
+                if (!toNextWorld) lv.keyStatus = null;
             }
         }
         worlds.worlds = map.scrolViews;

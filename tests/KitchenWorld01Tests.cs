@@ -42,27 +42,33 @@ public class KitchenWorld01Tests
         Assert.True(Get<GameComplete>("GameComplete").levelCompleteDialogue.activeSelf);
         Assert.Equal(32, Coins);
 
-        MapToLevel(21);
+        // The last level of world 0 (played as level 2) reaches world 1, whose first level, once won,
+        // offers its second sub-level on the map.
+        MapToLevel(20);
+        Play.Run("tap Fish", "tap Patty", "tap Juicer", "wait 5.5", "tap FishStove1/Fish", "tap PattyStove1/Patty",
+            "tap HotDogBun", "tap Bun", "tap Lettuce", "tap FishPlate1", "wait 5", "tap PattyPlate1", "tap Glass1",
+            "tap Fish", "tap Patty", "tap CakeMaker", "wait 5.5", "tap FishStove1/Fish", "tap PattyStove1/Patty",
+            "tap HotDogBun", "tap Onion", "tap Bun", "tap Lettuce", "tap Ketchup", "tap FishPlate1", "tap PattyPlate1",
+            "tap CakeHolder1/Cake", "wait 95");
+        Assert.True(Get<GameComplete>("GameComplete").levelCompleteDialogue.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.levelNumber + 21));
+        Play.Run("wait 3", "tap LevelComplete/Next", "wait 2", "tap World1", "wait 6", "tap Level21", "wait 1", "tap TargetPlay", "wait 6");
         Cook("Shashlik", "ShashlikStove1");
         Play.Run("tap Tomato", "tap ShashlikPlate1", "wait 8");
         Cook("ChiniesRice", "RiceStove1");
         Play.Run("tap SoySauce", "tap RicePlate1", "wait 10");
         Assert.True(Get<GameComplete>("GameComplete").levelCompleteDialogue.activeSelf);
+        Play.Run("wait 3", "tap LevelComplete/Next", "wait 2", "tap Level21", "wait 1");
+        Assert.Equal((21, 1), (ItemsEconomy.instance.levelNumber, ItemsEconomy.instance.subLevelNumber));
     }
 
-    /// <summary>From the main menu: the map, the level's world (a returning player's keys), the level, Play.</summary>
+    /// <summary>From the main menu of a save that has reached the level: the map, the level, Play.</summary>
     static void MapToLevel(int level)
     {
         Play.Begin();
-        PlayerPrefs.SetInt(GameConstants.levelNumber + level, 1);
-        if (level > 20)
-        {
-            PlayerPrefs.SetInt(GameConstants.keyValue, 1);
-            PlayerPrefs.SetInt(GameConstants.levelNumber + "3", 1);
-            PlayerPrefs.SetInt(GameConstants.levelNumber + GameConstants.subLevels + "3", 1);
-        }
-        Play.Run("tap Play", "wait 1", level > 20 ? "tap World1" : "", "wait 6");
-        Play.Run("tap Level" + level, "wait 1", "tap TargetPlay", "wait 6");
+        for (int l = 1; l <= level; l++)
+            PlayerPrefs.SetInt(GameConstants.levelNumber + l, 1);
+        Play.Run("tap Play", "wait 1", "tap Level" + level, "wait 1", "tap TargetPlay", "wait 6");
         Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
     }
 
@@ -195,7 +201,7 @@ public class KitchenWorld01Tests
     [Fact]
     public void BonusLevel_ThirdItemInTheBinEndsIt()
     {
-        Open(3, 1, bonus: true);
+        Open(10, 1, bonus: true);
         Play.Run("tap Patty", "tap Patty", "wait 5.5", "tap PattyStove1/Patty", "tap PattyPlate1", "tap PattyPlate1");
         Play.Run("wait 6", "tap PattyStove2/Patty");                 // a plate thrown away, then a burnt patty
         Assert.False(Get<GameComplete>("GameComplete").levelOverDialogue.activeSelf);

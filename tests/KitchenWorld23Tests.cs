@@ -8,11 +8,11 @@ using Xunit;
 /// </summary>
 public class KitchenWorld23Tests
 {
-    /// <summary>A save that has reached these levels with these keys; the menu opens on it.</summary>
-    static void Reached(int keys, params int[] levels)
+    /// <summary>A save that has reached the levels up to this one with these keys; the menu opens on it.</summary>
+    static void Reached(int keys, int upTo)
     {
         Play.Begin();
-        foreach (int level in levels)
+        for (int level = 1; level <= upTo; level++)
             PlayerPrefs.SetInt(GameConstants.levelNumber + level, 1);
         PlayerPrefs.SetInt(GameConstants.keyValue, keys);
         SceneManager.LoadScene(1);
@@ -35,8 +35,8 @@ public class KitchenWorld23Tests
     [Fact]
     public void World2TutorialLevel41IsPlayedToTheEnd()
     {
-        Reached(2, 3, 22, 41);
-        Play.Run("tap Play", "wait 1", "tap World1", "wait 6", "tap World2", "wait 6", "tap Level41", "wait 1", "tap TargetPlay",
+        Reached(2, 41);
+        Play.Run("tap Play", "wait 1", "tap World2", "wait 6", "tap Level41", "wait 1", "tap TargetPlay",
             // The hand shows the dosa and the masala once the first customer orders.
             "wait 5", "tap Dosa", "wait 5", "tap DosaStove1/Dosa", "tap Masala", "tap DosaPlate1", "wait 4",
             "tap Dosa", "wait 5", "tap DosaStove1/Dosa", "tap Masala", "tap Chutney", "tap DosaPlate1", "wait 6");
@@ -48,8 +48,8 @@ public class KitchenWorld23Tests
     [Fact]
     public void World3Level82WithJalaibiAndPrathaIsPlayedToTheEnd()
     {
-        Reached(3, 3, 22, 42, 82);
-        Play.Run("tap Play", "wait 1", "tap World1", "wait 6", "tap World2", "wait 6", "tap World3", "wait 6", "tap Level82", "wait 1",
+        Reached(3, 82);
+        Play.Run("tap Play", "wait 1", "tap Level82", "wait 1",
             "tap TargetPlay", "wait 1", "tap Jalaibi", "tap Pratha", "tap Kabab", "wait 5",
             "tap JalaibiStove1/Jalaibi", "tap SheeraPlate1", "tap Rabri", "tap PrathaStove1/Pratha", "tap KababStove1/Kabab", "tap Raita",
             "tap Jalaibi", "tap Pratha", "tap Kabab", "wait 1", "tap JalaibiPlate1", "wait 5", "tap PrathaPlate1", "wait 1",

@@ -72,9 +72,9 @@ public class MenuTests
         Play.Run("tap Play", "wait 1", "tap Level2", "wait 1");
         Assert.False(Shown("Target"));
         PlayerPrefs.SetInt(GameConstants.levelNumber + "2", 1);
-        PlayerPrefs.SetInt(GameConstants.levelNumber + "3", 1);
+        PlayerPrefs.SetInt(GameConstants.levelNumber + "10", 1);
         PlayerPrefs.SetInt(GameConstants.levelNumber + GameConstants.subLevels + "1", 1);
-        Play.Run("tap Home", "tap Play", "wait 1", "tap Level3", "wait 1");
+        Play.Run("tap Home", "tap Play", "wait 1", "tap Level10", "wait 1");
         Assert.True(Shown("WhyLocked"));
         Assert.Contains("KeysNeeded: 0/1", Play.Run("show"));
         Transform stars = MapLevel(1).starParent.transform;
@@ -177,7 +177,7 @@ public class MenuTests
     public void Job13_WorldOpensWithKeysAndItsLevelLoadsItsKitchen()
     {
         int gems = Gems;
-        PlayerPrefs.SetInt(GameConstants.levelNumber + "3", 1);
+        PlayerPrefs.SetInt(GameConstants.levelNumber + "20", 1);
         PlayerPrefs.SetInt(GameConstants.keyValue, 0);
         Play.Run("tap Play", "wait 1", "tap World1", "wait 1");
         Assert.Contains("KeysNeeded: 0/1", Play.Run("show"));
@@ -270,14 +270,14 @@ public class MenuTests
     {
         PlayerPrefs.SetInt(GameConstants.keyValue, 0);
         PlayerPrefs.SetInt(GameConstants.levelNumber + "2", 1);
-        PlayerPrefs.SetInt(GameConstants.levelNumber + "3", 1);
+        PlayerPrefs.SetInt(GameConstants.levelNumber + "10", 1);
         PlayerPrefs.SetInt(GameConstants.keyGot + "2", 1);
         PlayerPrefs.SetInt(GameConstants.levelNumber + GameConstants.subLevels + "1", 3);
         Play.Run("tap Play", "wait 2");
         Assert.Equal(1, Economy.GET_KEYS);
         Play.Run("tap Level1", "wait 1");
         Assert.True(Shown("NoJob"));
-        Play.Run("tap NoJobClose", "tap Level3", "wait 1");
+        Play.Run("tap NoJobClose", "tap Level10", "wait 1");
         Assert.True(Shown("Objective1"));
         Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.bunusLevelCheck));
 

@@ -94,7 +94,7 @@ namespace UnityEngine
             e => e.Value is int i ? new[] { "i", i.ToString() } : e.Value is float f ? new[] { "f", f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) } : new[] { "s", (string)e.Value })));
 
         static T Get<T>(string key, T defaultValue) => Values.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
-        static void Set(string key, object value) { Values[key] = value; Save(); }
+        static void Set(string key, object value) { if (Values.TryGetValue(key, out object old) && old.Equals(value)) return; Values[key] = value; Save(); }
 
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
         public static float GetFloat(string key, float defaultValue = 0f) => Get(key, defaultValue);

@@ -52,7 +52,7 @@ namespace UnityEngine
 
             for (int pass = 0; pass < 10; pass++)
             {
-                MonoBehaviour[] starting = behaviours.Where(b => !b.started && b.isActiveAndEnabled && b.awoken).ToArray();
+                MonoBehaviour[] starting = behaviours.Where(b => !b.started && b.awoken && b.isActiveAndEnabled).ToArray();
                 if (starting.Length == 0) break;
                 foreach (MonoBehaviour b in starting)
                     if (!b.started && b.isActiveAndEnabled) { b.started = true; b.CallMessage("Start", null); }
@@ -138,6 +138,7 @@ namespace UnityEngine
             finally { building = false; }
             GameObject[] made = built.ToArray();
             built.Clear();
+            foreach (GameObject go in made) go.inBuild = false;
             foreach (GameObject go in made) if (!go.destroyed) go.RefreshComponents();
         }
 

@@ -67,6 +67,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool keep; // DontDestroyOnLoad
+        internal bool inBuild; // made while its scene is built: woken once the whole scene is made
         bool _active = true;
         public Transform transform { get; }
         public GameObject gameObject => this;
@@ -78,7 +79,7 @@ namespace UnityEngine
             transform = new Transform();
             Attach(transform);
             Engine.objects.Add(this);
-            if (Engine.building) Engine.built.Add(this);
+            if (Engine.building) { Engine.built.Add(this); inBuild = true; }
         }
 
         internal void Attach(Component c)
@@ -108,7 +109,7 @@ namespace UnityEngine
 
         internal void RefreshComponents()
         {
-            if (Engine.building && Engine.built.Contains(this)) return;
+            if (inBuild) return;
             foreach (Component c in components.ToArray())
                 if (c is MonoBehaviour mb) mb.Refresh();
         }
@@ -118,7 +119,7 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);
-            if (!(Engine.building && Engine.built.Contains(this)) && c is MonoBehaviour mb) mb.Refresh();
+            if (!inBuild && c is MonoBehaviour mb) mb.Refresh();
             return c;
         }
 
