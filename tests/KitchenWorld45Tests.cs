@@ -25,13 +25,16 @@ public class KitchenWorld45Tests
         Play.Run("wait 0.1");
     }
 
-    /// <summary>A save that has reached the level with the keys its world needs; then the map: world, level, Play.</summary>
+    /// <summary>
+    /// A save that has reached the level with the keys its world needs; then the map (on the world of
+    /// the newest level won), the level's world if that is another, the level, Play.
+    /// </summary>
     static void PlayFromMap(int level, int world)
     {
         for (int l = 1; l <= level; l++)
             PlayerPrefs.SetInt(GameConstants.levelNumber + l, 1);
         PlayerPrefs.SetInt(GameConstants.keyValue, world);
-        Play.Run("tap Play", "wait 1", "tap World" + world, "wait 6", "tap Level" + level, "wait 1", "tap TargetPlay", "wait 1");
+        Play.Run("tap Play", "wait 1", level == GameConstants.levelNumberForTutorial[world] ? "tap World" + world : "", "wait 6", "tap Level" + level, "wait 1", "tap TargetPlay", "wait 1");
     }
 
     /// <summary>Buys upgrades on the map's upgrade screen (rack of the world), one tier per name.</summary>
@@ -142,11 +145,21 @@ public class KitchenWorld45Tests
     // ------------------------------------------------------------ upgrades
 
     [Fact]
-    public void TemporaUpgradesUnlockStovesAndPlatesAndChangeTimersAndPrices()
+    public void Level164WonOpensTheTemporaSalad_TemporaUpgradesUnlockStovesAndPlatesAndChangeTimersAndPrices()
     {
         Play.Begin();
-        PlayerPrefs.SetInt(GameConstants.levelNumber + 160, 1);   // levels 161 and 166 reached: the upgrades open
-        PlayerPrefs.SetInt(GameConstants.levelNumber + 165, 1);
+        PlayFromMap(164, 5);                                        // played as level 162: three likes of four customers
+        Assert.Equal(0, PlayerPrefs.GetInt(GameConstants.levelNumber + 165));
+        Play.Run("wait 5", "tap SkewerNoodles", "tap SkewerMeat", "tap TemporaRice", "tap TemporaMeat", "tap StrawberryMaker", "wait 5.2",
+            "tap NoodlesStove1/SkewerNoodles", "tap SkewerMeatStove1/SkewerMeat", "tap SkewerPlate1",
+            "tap TemporaRiceCooker1/TemporaRice", "tap TemporaMeatStove1/TemporaMeat", "tap Broccoli",
+            "tap SkewerNoodles", "tap SkewerMeat", "tap SkewerNoodles", "tap SkewerMeat", "tap TemporaPlate1", "wait 1",
+            "tap StrawberryHolder1/SweetStrawberry", "wait 4.2", "tap NoodlesStove1/SkewerNoodles", "tap SkewerMeatStove1/SkewerMeat",
+            "tap NoodlesStove2/SkewerNoodles", "tap SkewerMeatStove2/SkewerMeat", "tap PeanutSauce", "tap PeanutSauce", "tap Sesame",
+            "tap SkewerPlate1", "tap SkewerPlate2", "wait 8");
+        Assert.NotNull(GameObject.Find("LevelComplete"));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.levelNumber + 165));
+        Play.Run("wait 3", "tap LevelComplete/Next", "wait 6", "tap Home");
         Upgrade(5, "TemporaRiceStove", "TemporaPlates", "TemporaMeat", "TemporaSalad");
         Open(162);
         Assert.NotNull(GameObject.Find("TemporaRiceCooker2"));
@@ -171,8 +184,8 @@ public class KitchenWorld45Tests
     public void SweetStrawberryUpgradesChangeCupsTimeAndPrice()
     {
         Play.Begin();
-        PlayerPrefs.SetInt(GameConstants.levelNumber + 1, 1);
-        PlayerPrefs.SetInt(GameConstants.levelNumber + 160, 1);
+        for (int l = 1; l <= 160; l++)                              // a save that has won world 4: the maker's upgrades open
+            PlayerPrefs.SetInt(GameConstants.levelNumber + l, 1);
         Upgrade(5, "SweetStrawberryMaker", "SweetStrawberryCoins");
         Open(162);
         Play.Run("tap StrawberryMaker", "wait 4.5");
