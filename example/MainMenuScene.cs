@@ -422,7 +422,11 @@ public static class MainMenuScene
     {
         GameObject go = null;
         go = Kit.Btn("World" + world, map, () => worlds.loadWorld(go)).gameObject;
-        if (!previous) go.GetComponent<Button>().onClick.AddListener(worlds.unlockWorld);   // its second listener: the 5 gems, given once
+        if (!previous)   // its other listeners: the 5 gems, given once, and the gem bar that shows them
+        {
+            go.GetComponent<Button>().onClick.AddListener(worlds.unlockWorld);
+            go.GetComponent<Button>().onClick.AddListener(worlds.mainMenuUI.showGems);
+        }
         NewWorld nw = go.AddComponent<NewWorld>();
         nw.needKeys = nw.worldNumber = nw.gpNumber = world;
         nw.showLevelNumber = nw.animateLevelNumber = showLevel;
