@@ -8,7 +8,7 @@ public static class MainMenuScene
 {
     // The levels of each world's map, in a row: world w holds worldStarts[w] to worldStarts[w + 1] - 1.
     static readonly int[] worldStarts = { 1, 21, 41, 81, 121, 161, 201 };
-    const int bonusLevel = 10;
+    const int bonusLevel = 1000;
     static readonly Type[] boostTypes = { typeof(StoveBoost), typeof(StoveInstantBoost), typeof(CustomerBoost), typeof(DoubleCoinsBoost) };
     static readonly string[] boostTexts = { "Food never burns on the stoves!", "Food cooks instantly!", "Customers never get angry!", "Double coins for every dish!" };
     static readonly string[] boostNames = { "NoBurn", "InstantCook", "NoAngry", "DoubleCoins" };
@@ -83,37 +83,30 @@ public static class MainMenuScene
         freeGems._mainMenuUI = ui;
         int worldCount = worldStarts.Length - 1;
         map.scrolViews = new GameObject[worldCount];
-        map.levels = new Level[worldStarts[worldCount] - 1];
+        map.levels = new Level[worldStarts[worldCount]];
         for (int w = 0; w < worldCount; w++)
         {
             GameObject view = map.scrolViews[w] = Kit.Go("Map" + w, mapGo.transform, w == 0);
             Transform content = Kit.Go("Content", view.transform).transform;
             int first = worldStarts[w], last = worldStarts[w + 1] - 1;
-            GameObject next = w + 1 < worldCount ? World(worlds, view.transform, w + 1, last, false) : null;
+            // A next world's button shows once its first level is reached, that is once this world's last level is won.
+            GameObject next = w + 1 < worldCount ? World(worlds, view.transform, w + 1, last + 1, false) : null;
             if (w > 0)
                 World(worlds, view.transform, w - 1, 0, true);
             for (int n = first; n <= last; n++)
             {
-                GameObject go = Kit.Go("Level" + n, content);
-                Level lv = map.levels[n - 1] = go.AddComponent<Level>();
-                lv.selfImage = go.AddComponent<Image>();
-                go.AddComponent<Button>().enabled = n == first; // a world's entry; playAnimations enables the others once reached
-                lv.levelManager = map; lv.levelNumber = n; lv.scrolViewNumber = w; lv.valueOfScroll = -200 * (n - first);
-                lv.requiredKeys = n == bonusLevel ? 1 : w; lv.isBonusLevel = lv.isTable1 = n == bonusLevel;
-                lv.text = Kit.Txt("Number", go.transform).gameObject;
-                lv.text.AddComponent<Outline>();
-                lv.starParent = Kit.Go("Stars", go.transform);
-                for (int s = 1; s <= 3; s++)
-                    Kit.Go("Star" + s, lv.starParent.transform).AddComponent<Image>().enabled = false;
-                lv.keyObject = Kit.Go("Key", go.transform, false);
-                lv.keyObject.AddComponent<Image>(); lv.keyObject.AddComponent<Animation>();
-                lv.keyMovePosition = new Transform[2];
+                Level lv = map.levels[n - 1] = MapLevel(map, content, "Level" + n, n, w, false); // playAnimations enables it once reached
+                lv.requiredKeys = w; lv.valueOfScroll = -200 * (n - first);
                 bool toNextWorld = n == last && next != null;
-                if (toNextWorld) { lv.newWorldButton = next; lv.slotKeys = w + 1; lv.keyStatus = Kit.Txt("KeysToNextWorld", go.transform); }
+                if (toNextWorld) { lv.newWorldButton = next; lv.slotKeys = w + 1; lv.keyStatus = Kit.Txt("KeysToNextWorld", lv.transform); }
                 Kit.Fill(lv);
                 if (!toNextWorld) lv.keyStatus = null;
             }
         }
+        // The bonus level stands beside world 0's row. No win marks it reached, so its button takes a tap from the start.
+        Level bonus = map.levels[worldStarts[worldCount] - 1] = MapLevel(map, map.scrolViews[0].transform, "BonusLevel", bonusLevel, 0, true);
+        bonus.requiredKeys = 1; bonus.isBonusLevel = bonus.isTable1 = true;
+        Kit.Fill(bonus).keyStatus = null;
         worlds.worlds = map.scrolViews;
 
         // Target screen with the boosts, bonus objective screens, messages
@@ -415,6 +408,25 @@ public static class MainMenuScene
         onOff = new[] { Kit.Txt(name + "On", b.transform, name + " on").gameObject, Kit.Txt(name + "Off", b.transform, name + " off").gameObject };
         onOff[1].SetActive(false);
         return b.GetComponent<Image>();
+    }
+
+    /// <summary>A level's node on the map: its stone, number, stars and key.</summary>
+    static Level MapLevel(LevelManager map, Transform parent, string name, int n, int w, bool enabled)
+    {
+        GameObject go = Kit.Go(name, parent);
+        Level lv = go.AddComponent<Level>();
+        lv.selfImage = go.AddComponent<Image>();
+        go.AddComponent<Button>().enabled = enabled;
+        lv.levelManager = map; lv.levelNumber = n; lv.scrolViewNumber = w;
+        lv.text = Kit.Txt("Number", go.transform).gameObject;
+        lv.text.AddComponent<Outline>();
+        lv.starParent = Kit.Go("Stars", go.transform);
+        for (int s = 1; s <= 3; s++)
+            Kit.Go("Star" + s, lv.starParent.transform).AddComponent<Image>().enabled = false;
+        lv.keyObject = Kit.Go("Key", go.transform, false);
+        lv.keyObject.AddComponent<Image>(); lv.keyObject.AddComponent<Animation>();
+        lv.keyMovePosition = new Transform[2];
+        return lv;
     }
 
     /// <summary>A world button of the map: the next world (shown once showLevel is reached) or the previous one.</summary>

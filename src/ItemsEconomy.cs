@@ -123,7 +123,7 @@ public class ItemsEconomy : MonoBehaviour
     /// Loads the targets, limits, world, customer time, side target, items to unlock and orders of
     /// a level. subLevel is the map's 1 to 3 (a level listing fewer sub-levels plays its last one); it
     /// is kept 0-based as the game scene counts it. A level missing from the file plays as the
-    /// nearest listed level below it that is not the bonus level.
+    /// nearest listed level below it.
     /// </summary>
     public void initializeData(int level, int subLevel)
     {
@@ -132,7 +132,7 @@ public class ItemsEconomy : MonoBehaviour
         for (int i = 0; i < levels.Count; i++)
         {
             int listed = (int)levels[i]["level"];
-            if (listed <= level && listed >= (int)data["level"] && (listed == level || !levels[i].ContainsKey("bonus"))) data = levels[i];
+            if (listed <= level && listed >= (int)data["level"]) data = levels[i];
         }
         JsonData sub = data["subLevels"][System.Math.Min(subLevel, data["subLevels"].Count) - 1];
         levelNumber = level;

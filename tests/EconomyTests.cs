@@ -97,11 +97,6 @@ public class EconomyTests
         economy.initializeData(30, 1); // not listed: plays as level 22
         Assert.Equal((30, 1), (economy.levelNumber, economy.gpNumber));
         Assert.True(economy.targetThumbsUp > 0);
-
-        economy.initializeData(11, 1); // not listed, past the bonus level 10: plays as level 2
-        Assert.Equal(4, economy.targetDishes);
-        economy.initializeData(10, 1);
-        Assert.Equal(300, economy.targetCoins);
     }
 
     [Fact]

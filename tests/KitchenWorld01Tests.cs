@@ -201,7 +201,7 @@ public class KitchenWorld01Tests
     [Fact]
     public void BonusLevel_ThirdItemInTheBinEndsIt()
     {
-        Open(10, 1, bonus: true);
+        Open(1000, 1, bonus: true);
         Play.Run("tap Patty", "tap Patty", "wait 5.5", "tap PattyStove1/Patty", "tap PattyPlate1", "tap PattyPlate1");
         Play.Run("wait 6", "tap PattyStove2/Patty");                 // a plate thrown away, then a burnt patty
         Assert.False(Get<GameComplete>("GameComplete").levelOverDialogue.activeSelf);

@@ -69,19 +69,24 @@ public class MenuTests
     public void Job03_LevelMapLocksByKeysOpensTheTargetScreenAndPlaysTheLevel()
     {
         PlayerPrefs.SetInt(GameConstants.keyValue, 0);
-        Play.Run("tap Play", "wait 1", "tap Level2", "wait 1");
+        Play.Run("tap Play", "wait 1", "tap Level2", "tap BonusLevel", "wait 1");
         Assert.False(Shown("Target"));
+        Assert.True(Shown("WhyLocked"));
+        Assert.Contains("KeysNeeded: 0/1", Play.Run("show"));
         PlayerPrefs.SetInt(GameConstants.levelNumber + "2", 1);
         PlayerPrefs.SetInt(GameConstants.levelNumber + "10", 1);
         PlayerPrefs.SetInt(GameConstants.levelNumber + GameConstants.subLevels + "1", 1);
-        Play.Run("tap Home", "tap Play", "wait 1", "tap Level10", "wait 1");
-        Assert.True(Shown("WhyLocked"));
-        Assert.Contains("KeysNeeded: 0/1", Play.Run("show"));
+        PlayerPrefs.SetInt(GameConstants.keyValue, 1);
+        Play.Run("tap WhyLockedClose", "tap Home", "tap Play", "wait 1", "tap BonusLevel", "wait 1");
+        Assert.True(Shown("Objective1"));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.bunusLevelCheck));
+        Assert.Contains("TargetLevel: 10", Play.Run("tap ObjectiveClose1", "tap Level10", "wait 1", "show"));
+        Assert.Equal(0, PlayerPrefs.GetInt(GameConstants.bunusLevelCheck));
         Transform stars = MapLevel(1).starParent.transform;
         Assert.True(stars.GetChild(0).GetComponent<Image>().enabled);
         Assert.False(stars.GetChild(1).GetComponent<Image>().enabled);
 
-        string shown = Play.Run("tap WhyLockedClose", "tap Level1", "wait 1", "show");
+        string shown = Play.Run("tap TargetClose", "tap Level1", "wait 1", "show");
         Assert.True(Shown("Target"));
         Assert.Equal(1, Economy.subLevelNumber);
         Assert.Contains("TargetLevel: 1", shown);
@@ -179,7 +184,10 @@ public class MenuTests
         int gems = Gems;
         PlayerPrefs.SetInt(GameConstants.levelNumber + "20", 1);
         PlayerPrefs.SetInt(GameConstants.keyValue, 0);
-        Play.Run("tap Play", "wait 1", "tap World1", "wait 1");
+        Play.Run("tap Play", "wait 1");
+        Assert.False(Shown("World1"));                      // shown once level 20 is won
+        PlayerPrefs.SetInt(GameConstants.levelNumber + "21", 1);
+        Play.Run("tap Home", "tap Play", "wait 1", "tap World1", "wait 1");
         Assert.Contains("KeysNeeded: 0/1", Play.Run("show"));
 
         PlayerPrefs.SetInt(GameConstants.keyValue, 1);
@@ -266,20 +274,16 @@ public class MenuTests
     // Rules
 
     [Fact]
-    public void KeysCollectedOnTheMapOpenTheBonusLevelAndAFullyStarredLevelHasNoJob()
+    public void KeysCollectedOnTheMapAreCountedOnceAndAFullyStarredLevelHasNoJob()
     {
         PlayerPrefs.SetInt(GameConstants.keyValue, 0);
         PlayerPrefs.SetInt(GameConstants.levelNumber + "2", 1);
-        PlayerPrefs.SetInt(GameConstants.levelNumber + "10", 1);
         PlayerPrefs.SetInt(GameConstants.keyGot + "2", 1);
         PlayerPrefs.SetInt(GameConstants.levelNumber + GameConstants.subLevels + "1", 3);
         Play.Run("tap Play", "wait 2");
         Assert.Equal(1, Economy.GET_KEYS);
         Play.Run("tap Level1", "wait 1");
         Assert.True(Shown("NoJob"));
-        Play.Run("tap NoJobClose", "tap Level10", "wait 1");
-        Assert.True(Shown("Objective1"));
-        Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.bunusLevelCheck));
 
         Restart();
         Play.Run("tap Play", "wait 2");
