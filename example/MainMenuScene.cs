@@ -163,6 +163,7 @@ public static class MainMenuScene
         bm.buyBoostButton = Label(Kit.Btn("BoostBuy", boostDialog.transform, bm.clickOnOkButton, false), "Buy");
         bm.buyGemsButton = Label(Kit.Btn("BoostGetGems", boostDialog.transform, bm.clickOnOkButton, false), "Shop");
         bm.getFreeButton = Label(Kit.Btn("BoostFree", boostDialog.transform, bm.clickOnOkButton, false), "Free");
+        bm.getFreeButton.transform.localPosition = new Vector3(0, -80, 0);
         Kit.Btn("BoostClose", boostDialog.transform, () => bm.clickOnCrossButtn(boostDialog));
         GameObject boostInfo = bm.dialogueInformation = Dialog("BoostLocked", canvas);
         bm.informationOfunlockItem = Localized("BoostLockedText", boostInfo.transform, "");

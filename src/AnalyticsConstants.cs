@@ -20,10 +20,7 @@ public class AnalyticsConstants
     public static readonly string coinsLost = "number coins lost";
     public static readonly string gemsGained = "number gems gained";
     public static readonly string gemsLost = "number gems lost";
-    /// <summary>
-    /// Gained and lost energy use the same string.
-    /// </summary>
-    public static readonly string energyGained = "Energy lost";
+    public static readonly string energyGained = "Energy gained";
     public static readonly string energyLost = "Energy lost";
     public static readonly string powerUp = "Power up active";
     /// <summary>

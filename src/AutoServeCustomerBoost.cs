@@ -404,12 +404,14 @@ public class AutoServeCustomerBoost : MonoBehaviour {
 
 			// Subtract Boost Available
 			ItemsEconomy.instance.SUBTRACT_TOTAL_BOOST_AUTO_SERVE_CUSTOMER(1);
+			numberOfBoostAvailable = ItemsEconomy.instance.SET_GET_TOTAL_BOOST_AUTO_SERVE_CUSTOMER;
+			textForNumberOfBoosts.text = numberOfBoostAvailable < 1 ? "+" : numberOfBoostAvailable.ToString ();
 		}
 
 		// Set isActive To True
 		isActive = true;
 		// The stored count is decremented only when boosts were available, so a free or ad-granted
-		// use costs nothing. The local numberOfBoostAvailable is not refreshed here.
+		// use costs nothing. The local numberOfBoostAvailable and its counter follow the store.
 		powerUp.autoServePowerUpisActive();
 
 

@@ -111,7 +111,7 @@ public class BoostsManager : MonoBehaviour
         else
         {
             getFreeButton.SetActive(true);
-			Tutorial.instance.MoveHandOnPositionAndClick(buyGemsButton);
+			Tutorial.instance.MoveHandOnPositionAndClick(getFreeButton);
             okStatus = 1;
             boostsReqCoins = 0;
         }

@@ -28,7 +28,7 @@ public class Combo : MonoBehaviour
     {
 
         // Kills the running fill so that its reset callback does not fire mid-chain.
-        animateCircle.transform.DOKill();
+        animateCircle.DOKill();
 
         // Pips and extra time stop growing at the image count, but serves still pay.
         if (comboCounter < comboCounterImages.Length)

@@ -76,7 +76,7 @@ public class CustomerBoost : Boosts
 
     public override void unBoostItem()
     {
-        // Cancelling sets the stock to exactly 1 rather than adding one back.
+        // Cancelling adds the boost taken back to the stock (the setter adds the amount).
         ItemsEconomy.instance.SET_GET_TOTAL_BOOST_NO_CUSTOMER_ANGRY = 1;
         numberOfBoostsAvailable = ItemsEconomy.instance.SET_GET_TOTAL_BOOST_NO_CUSTOMER_ANGRY;
         PlayerPrefs.SetInt(GameConstants.autoOfCustomer, 0);

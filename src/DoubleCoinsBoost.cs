@@ -72,7 +72,7 @@ public class DoubleCoinsBoost : Boosts
 
     public override void unBoostItem()
     {
-        // Cancelling sets the stock to 1 instead of refunding one unit onto the current count.
+        // Cancelling refunds one unit onto the current count (the setter adds the amount).
         ItemsEconomy.instance.SET_GET_TOTAL_BOOST_DOUBLE_COINS = 1;
         numberOfBoostsAvailable = ItemsEconomy.instance.SET_GET_TOTAL_BOOST_DOUBLE_COINS;
         PlayerPrefs.SetInt(GameConstants.doubleCoins, 0);

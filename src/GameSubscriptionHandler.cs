@@ -238,7 +238,8 @@ differenceInSeconds = diffrenceInMiliSeconds / 1000;
 
             yield return new WaitForSeconds(1);
             
-            differenceInSeconds -= 1;
+            // Read from the clock again, so time spent paused or in the background counts too.
+            differenceInSeconds = (requiredDifference - (DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond - Convert.ToInt64(PlayerPrefs.GetString(GameConstants.subscriptionInMiliSecondsToStore, "0")))) / 1000;
 
         }
         _claimButton.SetActive(true);

@@ -49,8 +49,8 @@ public class MainMenu : MonoBehaviour
         // order whatever the device culture is.
         if (PlayerPrefs.GetString(GameConstants.installDateDay, "").Equals(""))
         {
-            PlayerPrefs.SetString(GameConstants.installDateDay, DateTime.Now.ToString("MM/dd/yyyy"));
-            AppLaunchDate = DateTime.Parse(DateTime.Now.ToString("MM/dd/yyyy"), new CultureInfo("en-US", true));
+            PlayerPrefs.SetString(GameConstants.installDateDay, DateTime.Now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture));
+            AppLaunchDate = DateTime.Parse(DateTime.Now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), new CultureInfo("en-US", true));
         }
         else
         {
@@ -60,7 +60,7 @@ public class MainMenu : MonoBehaviour
 
         // Going through the date string drops the time of day, so CurrentDate and AppLaunchDate
         // compare as whole days.
-        CurrentDate = DateTime.Parse(DateTime.Now.ToString("MM/dd/yyyy"), new CultureInfo("en-US", true));
+        CurrentDate = DateTime.Parse(DateTime.Now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), new CultureInfo("en-US", true));
 
     }
     public void clickOnPlayButton()

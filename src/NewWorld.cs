@@ -25,7 +25,7 @@ public class NewWorld : MonoBehaviour {
 			}
 			// Checks the level after animateLevelNumber, e.g. 41 reads key levelNumber+"42", and
 			// expects an Animator on child 2.
-			if (PlayerPrefs.GetInt (GameConstants.levelNumber + animateLevelNumber + 1, 0) == 1)
+			if (PlayerPrefs.GetInt (GameConstants.levelNumber + (animateLevelNumber + 1), 0) == 1)
 				transform.GetChild (2).GetComponent<Animator> ().enabled = true;
 		}
 	}

@@ -374,12 +374,12 @@ public class PlateManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Any fish plate with its main item placed is accepted, taking the first in array order. The
-	/// buns are destroyed when none has one.
+	/// Any fish plate with its main item placed and no bun yet is accepted, taking the first in
+	/// array order. The buns are destroyed when none qualifies.
 	/// </summary>
 	public void placeSausageBun (GameObject buns) {
 		for (int i = 0;i < fishPlates.Length;i++) {
-			if (fishPlates [i].isMainItemPlaced == true) {
+			if (fishPlates [i].isMainItemPlaced == true && !fishPlates [i].orderNames.Contains (buns.GetComponent<TappingItems> ().nameOfItem)) {
 				fishPlates [i].placeBun (buns);
 				return;
 			}

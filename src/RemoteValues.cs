@@ -8,7 +8,9 @@ public class RemoteValues : MonoBehaviour
 	Dictionary<string, object> defaults;//default val
 	public static RemoteValues Instance{
 		get {
-			if (_instance == null) {
+			// A component made with new is null to the engine's check, so the reference itself is
+			// tested; else each access would make a new one.
+			if (ReferenceEquals (_instance, null)) {
 				_instance = new RemoteValues();
 			}
 			return _instance;

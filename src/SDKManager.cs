@@ -29,7 +29,7 @@ public class SDKManager : MonoBehaviour
     {
         if (instance == null)
         {
-            instance = new SDKManager();
+            instance = FindObjectOfType<SDKManager>();
         }
 
         return instance;

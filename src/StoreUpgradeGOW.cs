@@ -56,13 +56,12 @@ public class StoreUpgradeGOW : MonoBehaviour
 		int minutes = 0;
 		int seconds = 0;
 
-		// Strict > means exactly 3600 is shown as "60:00" and exactly 60 as "60".
-		if (remainingTime > 3600) {
+		if (remainingTime >= 3600) {
 			hours = (int)(Math.Floor(remainingTime / 3600f));
 			remainingTime -= hours * 3600;
 		}
 
-		if (remainingTime > 60) {
+		if (remainingTime >= 60) {
 			minutes = (int)(Math.Floor(remainingTime / 60f));
 			remainingTime -= minutes * 60;
 		}

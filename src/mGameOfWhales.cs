@@ -12,9 +12,10 @@ public class mGameOfWhales : MonoBehaviour {
 	// Start is called before the first frame update
 	void Start() {
 		// Only the instance that Instance resolves to survives; any other copy destroys its own
-		// GameObject, so one handler set exists per scene.
+		// GameObject and leaves the kept instance and its cached offers alone.
 		if (this != Instance) {
 			Destroy(this.gameObject);
+			return;
 		}
 		Instance.initialize ();
 		
@@ -73,9 +74,10 @@ public class mGameOfWhales : MonoBehaviour {
 	public void OnOfferDisappeared(SpecialOffer offer) { //called when SpecialOffer disappears
 		log ("OnOfferDisappeared: with ID: "+offer.id+" CountFactor: "+offer.countFactor
 		     +" PriceFactor: "+offer.priceFactor);
-		// A single disappearance clears the flag even if other offers remain cached. The offer
-		// stays in GowOffers and the file.
-		isOfferAvailable = false;
+		// The offer leaves GowOffers and the file; the flag stays set while others remain.
+		GowOffers.RemoveAll (o => o.id == offer.id);
+		isOfferAvailable = GowOffers.Count > 0;
+		writeStringToFile (JsonHelper.ToJson (GowOffers, true), Application.persistentDataPath + "/ SpecialOffers.txt");
 	}
 	
 	

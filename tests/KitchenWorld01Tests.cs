@@ -125,6 +125,7 @@ public class KitchenWorld01Tests
             ItemsEconomy.instance.SET_GET_TOTAL_BOOST_AUTO_SERVE_CUSTOMER = 1;
         });
         Play.Run("tap AutoServe");
+        Assert.Equal("+", Get<AutoServeCustomerBoost>("AutoServe").textForNumberOfBoosts.text);   // the last one is used
         Cook("Patty", "PattyStove1");
         Play.Run("tap Bun", "wait 3");
         Assert.Equal(15, Coins);
@@ -176,6 +177,19 @@ public class KitchenWorld01Tests
         Cook("ChiniesRice", "RiceStove1");
         Play.Run("tap Peas", "tap SoySauce", "tap Peas", "wait 0.1");
         Assert.Equal("ChiniesRice+AdOn2_1+AdOn4_1", rice.idOfProduct);
+    }
+
+    [Fact]
+    public void HotDogBunsGoOnePerFishPlate_ServesInARowKeepTheComboChain()
+    {
+        Open(2);
+        Play.Run("tap Fish", "tap Fish", "tap Juicer", "wait 5.5", "tap FishStove1/Fish", "tap FishStove2/Fish",
+            "tap HotDogBun", "tap HotDogBun", "wait 0.1");
+        Assert.Equal("Fish+V-P", Get<FishPlate>("FishPlate2").idOfProduct);
+
+        Combo combo = Get<Combo>("Combo");
+        Play.Run("tap FishPlate1", "wait 3", "tap Glass1", "wait 3");   // past the first serve's 5 s ring
+        Assert.True(combo.comboCounterImages[1].enabled);
     }
 
     [Fact]

@@ -103,6 +103,7 @@ public class MenuTests
         int gems = Gems;
         Play.Run("tap Play", "wait 1", "tap Level1", "wait 1", "tap Boost1", "wait 1");
         Assert.True(Shown("BoostFree"));
+        Assert.Equal(GameObject.Find("BoostFree").transform.position, Tutorial.instance.hand.transform.position);
         Play.Run("tap BoostFree", "wait 1");
         Assert.Equal(gems, Gems);
         Assert.Equal(1, PlayerPrefs.GetInt(GameConstants.autoOfStoves));
@@ -198,6 +199,11 @@ public class MenuTests
         Play.Run("tap Level21", "wait 1", "tap TargetPlay", "wait 2");
         Assert.Equal(1, Economy.gpNumber);
         Assert.Equal("GamePlay", Scene);
+
+        PlayerPrefs.SetInt(GameConstants.levelNumber + "22", 1);   // on world 0's map, World1 glows once 22 is reached
+        Restart();
+        Play.Run("tap Play", "wait 1", "tap World0", "wait 6");
+        Assert.True(GameObject.Find("World1").transform.GetChild(2).GetComponent<Animator>().enabled);
     }
 
     [Fact]
@@ -349,5 +355,11 @@ public class MenuTests
         Assert.Equal(coins + 1000, Coins);
         Assert.Equal(new[] { 2, 2, 2, 2 }, Boosts);
         Assert.True(Shown("Congrats"));
+
+        // A day spent in the background, where no frame runs, counts: the claim is back when it ends.
+        long now = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+        PlayerPrefs.SetString(GameConstants.subscriptionInMiliSecondsToStore, (now - 24 * 3600 * 1000).ToString());
+        Play.Run("wait 4");
+        Assert.True(Shown("Claim"));
     }
 }
