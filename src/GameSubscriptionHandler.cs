@@ -59,9 +59,9 @@ public class GameSubscriptionHandler : MonoBehaviour
 
         // Local time in milliseconds; a stored value of 0 gives a huge difference, so the first
         // run is treated as ready.
-        long d = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
-        long ex = Convert.ToInt64(PlayerPrefs.GetString(GameConstants.subscriptionInMiliSecondsToStore, "0"));
-        long diff = (long)d -(long)ex;
+        long now = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+        long claimedAt = Convert.ToInt64(PlayerPrefs.GetString(GameConstants.subscriptionInMiliSecondsToStore, "0"));
+        long diff = now - claimedAt;
         // Clamped so the remaining time never goes below zero; a clock moved backwards makes diff
         // negative and the wait longer than 24 hours.
         if (diff>requiredDifference)
@@ -79,12 +79,11 @@ differenceInSeconds = diffrenceInMiliSeconds / 1000;
 
   public void SubscriptionDelayStartOver()
   {
-        long abc = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
-        string abct = abc.ToString();
+        long now = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
         
         // Saving the time is what starts the next 24-hour cycle; initializeSubscription reads it
         // back.
-        PlayerPrefs.SetString(GameConstants.subscriptionInMiliSecondsToStore, abct);
+        PlayerPrefs.SetString(GameConstants.subscriptionInMiliSecondsToStore, now.ToString());
         
         // The reminder delay of 86,400 s matches requiredDifference.
         SCLocalNotification.SendNotification(3333, 24 * 60 * 60, Application.productName, "You Subscription Reward is Ready to be Collected.", new Color32(0xff, 0x44, 0x44, 255), true, true, true, "notify_icon_big", "notify_icon_small");
