@@ -1,5 +1,5 @@
-// Kitchens of worlds 0 and 1 (issue 5): jobs 4 to 7 through the example's scenes, then the rules
-// of the stoves, plates, drinks and desserts, played with the taps a player types.
+// Kitchens of worlds 0 and 1: play, level end, boosts and auto-serve through the example's scenes,
+// then the rules of the stoves, plates, drinks and desserts, played with the taps a player types.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -32,7 +32,7 @@ public class KitchenWorld01Tests
     }
 
     [Fact]
-    public void Job4_LevelsOfWorlds0And1ArePlayedFromTheMapToTheEnd()
+    public void LevelsOfWorlds0And1ArePlayedFromTheMapToTheEnd()
     {
         MapToLevel(1);
         Cook("Patty", "PattyStove1");
@@ -73,7 +73,7 @@ public class KitchenWorld01Tests
     }
 
     [Fact]
-    public void Job5_LevelEnd_CompleteGivesGemsAndOpensTheNextLevel_FailOffersMoreCustomers()
+    public void LevelEnd_CompleteGivesGemsAndOpensTheNextLevel_FailOffersMoreCustomers()
     {
         Open(1);
         int gems = ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME;
@@ -102,7 +102,7 @@ public class KitchenWorld01Tests
     }
 
     [Fact]
-    public void Job6_NoBurnBoostSwitchedOnInThePauseKeepsCookedItemsFromBurning()
+    public void NoBurnBoostSwitchedOnInThePauseKeepsCookedItemsFromBurning()
     {
         Open(2, before: () =>
         {
@@ -117,7 +117,7 @@ public class KitchenWorld01Tests
     }
 
     [Fact]
-    public void Job7_AutoServeServesReadyPlatesByThemselves()
+    public void AutoServeServesReadyPlatesByThemselves()
     {
         Open(1, before: () =>
         {

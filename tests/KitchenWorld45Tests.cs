@@ -46,7 +46,7 @@ public class KitchenWorld45Tests
             Play.Run("tap " + item, "wait 0.5", "tap UpgradeOk", "wait 0.5");
     }
 
-    // ------------------------------------------------------------ job 4: a level of each world to the end
+    // ------------------------------------------------------------ a level of each world to the end
 
     [Fact]
     public void Level121OfDubaiIsPlayedToTheEnd()

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The menu jobs (design section 5), played from the example's scenes, then the rules they rest on.</summary>
+/// <summary>The menus, played from the example's scenes, then the rules they rest on.</summary>
 public class MenuTests
 {
     public MenuTests() { Play.Begin(); }
@@ -33,7 +33,7 @@ public class MenuTests
     // Jobs
 
     [Fact]
-    public void Job01_SplashLeadsToTheMainMenuShowingTheFigures()
+    public void SplashLeadsToTheMainMenuShowingTheFigures()
     {
         Assert.Equal("Main Menu", Scene);
         string shown = Play.Run("show");
@@ -47,7 +47,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job02_SettingsToggleSoundAndMusicChangeLanguageShowPrivacyAndQuit()
+    public void SettingsToggleSoundAndMusicChangeLanguageShowPrivacyAndQuit()
     {
         Play.Run("tap Settings", "wait 1", "tap Sound", "tap Music");
         Assert.Equal(0, PlayerPrefs.GetInt(GameConstants.soundStatus, 1));
@@ -66,7 +66,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job03_LevelMapLocksByKeysOpensTheTargetScreenAndPlaysTheLevel()
+    public void LevelMapLocksByKeysOpensTheTargetScreenAndPlaysTheLevel()
     {
         PlayerPrefs.SetInt(GameConstants.keyValue, 0);
         Play.Run("tap Play", "wait 1", "tap Level2", "tap BonusLevel", "wait 1");
@@ -97,7 +97,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job06_BoostBoughtOnTheTargetScreenTheFirstTryIsFree()
+    public void BoostBoughtOnTheTargetScreenTheFirstTryIsFree()
     {
         PlayerPrefs.SetInt(GameConstants.levelNumber + "3", 1);
         int gems = Gems;
@@ -113,7 +113,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job08_UpgradeBoughtWithCoinsRaisesThePriceAndOffersTheNextTier()
+    public void UpgradeBoughtWithCoinsRaisesThePriceAndOffersTheNextTier()
     {
         int cake = Economy.PRICE_OF_CAKE;
         BuyCakeUpgrade();
@@ -127,7 +127,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job09_ShopSellsBoostsForGemsCoinsAndGemsForVideosAndInAppsStayUnpaid()
+    public void ShopSellsBoostsForGemsCoinsAndGemsForVideosAndInAppsStayUnpaid()
     {
         Play.Run("tap Shop", "wait 1", "tap BoostsTab", "tap BuyBoost1");
         Assert.Equal(0, Gems);
@@ -145,7 +145,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job10_DailyTaskDoneThenItsRewardCollected()
+    public void DailyTaskDoneThenItsRewardCollected()
     {
         BuyCakeUpgrade();
         int gems = Gems;
@@ -159,7 +159,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job11_DailySpinWheelOpensByItselfAndGrantsItsReward()
+    public void DailySpinWheelOpensByItselfAndGrantsItsReward()
     {
         Assert.True(Shown("DailySpinDialog"));
         int before = Coins + Gems + Boosts.Sum();
@@ -169,7 +169,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job12_SubscriptionRewardStaysBehindTheSubscriptionCheck()
+    public void SubscriptionRewardStaysBehindTheSubscriptionCheck()
     {
         int coins = Coins;
         Play.Run("tap VIP", "wait 1", "tap Subscribe", "wait 1");
@@ -180,7 +180,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job13_WorldOpensWithKeysAndItsLevelLoadsItsKitchen()
+    public void WorldOpensWithKeysAndItsLevelLoadsItsKitchen()
     {
         int gems = Gems;
         PlayerPrefs.SetInt(GameConstants.levelNumber + "20", 1);
@@ -207,7 +207,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job14_AchievementsAndStatisticsAreKept_TheStatsDialogueOpensAndCloses()
+    public void AchievementsAndStatisticsAreKept_TheStatsDialogueOpensAndCloses()
     {
         BuyCakeUpgrade();
         Assert.Equal(2, achievementManager.instance.data.achievements[2].status);
@@ -226,7 +226,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job15_SpecialOffersChangePricesAndTheOfferPackGivesBoosts()
+    public void SpecialOffersChangePricesAndTheOfferPackGivesBoosts()
     {
         long end = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeMilliseconds();
         GameOfWhales.DeliverOffer(new SpecialOffer { id = "1", product = "NoBurnBoost", priceFactor = 0.5f, finishedTime = end });
@@ -243,7 +243,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job16_EnergyEmptyStopsPlayRefillsOverTimeAndIsBoughtWithGems()
+    public void EnergyEmptyStopsPlayRefillsOverTimeAndIsBoughtWithGems()
     {
         Economy.SUBTRACT_TOTAL_ENERGY_OF_GAME(Energy);
         Play.Run("tap Play", "wait 1", "tap Level1", "wait 1");
@@ -263,7 +263,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Job17_RewardedVideosGiveFreeCoinsAndFreeGems()
+    public void RewardedVideosGiveFreeCoinsAndFreeGems()
     {
         int coins = Coins, gems = Gems;
         Play.Run("tap FreeCoins", "wait 1");
