@@ -41,16 +41,16 @@ public class Customer : MonoBehaviour
     public bool isAutoOn;
     public Coroutine timerCoroutineOfCustomer;
 
-    public void setTimeOfCustomer(int setTimer)
+    public void setTimeOfCustomer(int seconds)
     {
-        totalTime = setTimer;
+        totalTime = seconds;
     }
 
     public void sendCustomerWithOrder(List<string> orderIDs, int targetedObjectNumber)
     {
         // Reset runs first so timeOfCustomer is restored from totalTime before it is divided
         // below; otherwise the time would shrink again on each reuse.
-        resetThing();
+        resetState();
         gameObject.SetActive(true);
         playAnimationOfCustomer(GameConstants.moveAnimCustomer,true);
         if(bodySprites.Length != 0) body.transform.GetChild(1).GetComponent<Image>().sprite = bodySprites[0];
@@ -68,20 +68,20 @@ public class Customer : MonoBehaviour
         // Order count scales the patience time: one item gets a third of totalTime, two get half,
         // three get all of it, and any other count leaves it unchanged. For example, totalTime 30
         // gives 10, 15 or 30 seconds.
-        int temporder = orderIDs.Count;
-        if(temporder == 1)
+        int orderCount = orderIDs.Count;
+        if(orderCount == 1)
         {
             timeOfCustomer = timeOfCustomer / 3f;
         }
-        else if (temporder == 2)
+        else if (orderCount == 2)
         {
             timeOfCustomer = timeOfCustomer / 2f;
         }
-        else if (temporder == 3)
+        else if (orderCount == 3)
         {
             timeOfCustomer = timeOfCustomer / 1f;
         }
-        // orderID was cleared by resetThing, so it holds exactly this customer's orders.
+        // orderID was cleared by resetState, so it holds exactly this customer's orders.
         for (int i = 0; i < orderIDs.Count; i++)
         {
             orderID.Add(orderIDs[i]);
@@ -107,19 +107,19 @@ public class Customer : MonoBehaviour
     void loadOrders()
     {
         SoundManager._instance.loadOrderSound(1f);
-        List<string> localList = new List<string>();
+        List<string> ingridients = new List<string>();
         // Each order index maps to one orders slot and each ingredient to one child of that slot,
         // so orders must have at least as many entries as orderID, and each slot as many children
         // as that dish has ingredients.
         for (int i = 0; i < orderID.Count; i++)
         {
             orders[i].SetActive(true);
-            localList = ProductsGame.instance.getIngridientsList(orderID[i]);
-            for (int j = 0; j < localList.Count; j++)
+            ingridients = ProductsGame.instance.getIngridientsList(orderID[i]);
+            for (int j = 0; j < ingridients.Count; j++)
             {
                 orders[i].transform.GetChild(j).gameObject.SetActive(true);
-                orders[i].transform.GetChild(j).GetComponent<IngridientName>().ingridientName = localList[j];
-                orders[i].transform.GetChild(j).GetComponent<Image>().sprite = ProductsGame.instance.getSprite(localList[j]);
+                orders[i].transform.GetChild(j).GetComponent<IngridientName>().ingridientName = ingridients[j];
+                orders[i].transform.GetChild(j).GetComponent<Image>().sprite = ProductsGame.instance.getSprite(ingridients[j]);
                 orders[i].transform.GetChild(j).GetComponent<Image>().SetNativeSize();
             }
             for (int j = 0; j < GameConstants.levelNumberForTutorial.Length; j++)
@@ -220,9 +220,9 @@ public class Customer : MonoBehaviour
                 if (customerStayPosition != null)
                 {
                     // The exit time is read before sendNextCustomer clears customerStayPosition.
-                    float localTime = customerStayPosition.timeToOutPosition;
+                    float timeToOutPosition = customerStayPosition.timeToOutPosition;
                     sendNextCustomer();
-                    transform.DOMove(positionsOfCustomer[0].position, localTime).OnComplete(() => 
+                    transform.DOMove(positionsOfCustomer[0].position, timeToOutPosition).OnComplete(() => 
                     {
                         isSent = false;
                         doOffAnimationOfCustomer();
@@ -324,7 +324,7 @@ public class Customer : MonoBehaviour
         patienceBar.fillAmount = 1f;
     }
 
-    void resetThing()
+    void resetState()
     {
         timeOfCustomer = totalTime;
         rewardOfItems = 0;
@@ -342,7 +342,7 @@ public class Customer : MonoBehaviour
     public void resetCustomer()
     {
         if (timerCoroutineOfCustomer != null) StopCoroutine(timerCoroutineOfCustomer);
-        resetThing();
+        resetState();
         // quitCustomer runs only for customers that were sent.
         if (isSent == true) quitCustomer();
     }
