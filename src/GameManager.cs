@@ -778,8 +778,8 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void achievementsDataMoreTime() {
         //achievement 
-        int temp = PlayerPrefs.GetInt(GameConstants.wantMoreTimeCounter);
-        if (temp >= 2 && temp < 6) {
+        int moreTimeCount = PlayerPrefs.GetInt(GameConstants.wantMoreTimeCounter);
+        if (moreTimeCount >= 2 && moreTimeCount < 6) {
             if (achievementManager.instance.data.achievements[11].status < 2) {
                 achievementManager.instance.data.achievements[11].status = 1;
                 achievementManager.instance.data.achievements[11].stage = 1;
@@ -787,7 +787,7 @@ public class GameManager : MonoBehaviour {
                 achievementManager.instance.data.achievements[11].bar_filling = .25f;
                 achievementManager.instance.saveData();
             }
-        } else if (temp >= 6 && temp < 15) {
+        } else if (moreTimeCount >= 6 && moreTimeCount < 15) {
             if (achievementManager.instance.data.achievements[11].status < 2) {
                 achievementManager.instance.data.achievements[11].status = 1;
                 achievementManager.instance.data.achievements[11].stage = 2;
@@ -795,7 +795,7 @@ public class GameManager : MonoBehaviour {
                 achievementManager.instance.data.achievements[11].bar_filling = .5f;
                 achievementManager.instance.saveData();
             }
-        } else if (temp >= 15 && temp < 25) {
+        } else if (moreTimeCount >= 15 && moreTimeCount < 25) {
             if (achievementManager.instance.data.achievements[11].status < 2) {
                 achievementManager.instance.data.achievements[11].status = 1;
                 achievementManager.instance.data.achievements[11].stage = 3;
@@ -803,7 +803,7 @@ public class GameManager : MonoBehaviour {
                 achievementManager.instance.data.achievements[11].bar_filling = .75f;
                 achievementManager.instance.saveData();
             }
-        } else if (temp >= 25) {
+        } else if (moreTimeCount >= 25) {
             if (achievementManager.instance.data.achievements[11].status < 2) {
                 achievementManager.instance.data.achievements[11].status = 2;
                 achievementManager.instance.data.achievements[11].stage = 3;
@@ -818,8 +818,8 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void achievementsDataMoreCustomer() {
         //achievement  
-        int temp = PlayerPrefs.GetInt(GameConstants.wantMoreCustomersCounter);
-        if (temp >= 2 && temp < 6) {
+        int moreCustomersCount = PlayerPrefs.GetInt(GameConstants.wantMoreCustomersCounter);
+        if (moreCustomersCount >= 2 && moreCustomersCount < 6) {
             if (achievementManager.instance.data.achievements[12].status < 2) {
                 achievementManager.instance.data.achievements[12].status = 1;
                 achievementManager.instance.data.achievements[12].stage = 1;
@@ -827,7 +827,7 @@ public class GameManager : MonoBehaviour {
                 achievementManager.instance.data.achievements[12].bar_filling = .25f;
                 achievementManager.instance.saveData();
             }
-        } else if (temp >= 6 && temp < 15) {
+        } else if (moreCustomersCount >= 6 && moreCustomersCount < 15) {
             if (achievementManager.instance.data.achievements[12].status < 2) {
                 achievementManager.instance.data.achievements[12].status = 1;
                 achievementManager.instance.data.achievements[12].stage = 2;
@@ -835,7 +835,7 @@ public class GameManager : MonoBehaviour {
                 achievementManager.instance.data.achievements[12].bar_filling = .5f;
                 achievementManager.instance.saveData();
             }
-        } else if (temp >= 15 && temp < 25) {
+        } else if (moreCustomersCount >= 15 && moreCustomersCount < 25) {
             if (achievementManager.instance.data.achievements[12].status < 2) {
                 achievementManager.instance.data.achievements[12].status = 1;
                 achievementManager.instance.data.achievements[12].stage = 3;
@@ -843,7 +843,7 @@ public class GameManager : MonoBehaviour {
                 achievementManager.instance.data.achievements[12].bar_filling = .75f;
                 achievementManager.instance.saveData();
             }
-        } else if (temp >= 25) {
+        } else if (moreCustomersCount >= 25) {
             if (achievementManager.instance.data.achievements[12].status < 2) {
                 achievementManager.instance.data.achievements[12].status = 2;
                 achievementManager.instance.data.achievements[12].stage = 3;

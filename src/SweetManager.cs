@@ -15,9 +15,9 @@ public class SweetManager : MonoBehaviour
     {
 
     }
-    public void clickOnSweet(GameObject sauce)
+    public void clickOnSweet(GameObject sweet)
     {
-        gameManager.clickeOnSweet(sauce);
+        gameManager.clickeOnSweet(sweet);
     }
 
     /// <summary>
