@@ -57,7 +57,7 @@ public class Customer : MonoBehaviour
         targetedNumber = targetedObjectNumber;
         targetedImage.enabled = false;
         targetedImage.sprite = imagesOfTarget[targetedObjectNumber];
-        if (targetedObjectNumber == 2) targetedImage.enabled = true;
+        if (targetedObjectNumber == (int)TargetedItemNumber.ThumbsUp) targetedImage.enabled = true;
         // The order box and timer open only on arrival, so patience is not spent while walking in.
         transform.DOMove(customerStayPosition.transform.position, customerStayPosition.timeToReachPosition).OnComplete(() =>
         {
@@ -168,10 +168,10 @@ public class Customer : MonoBehaviour
         coinsParticles.SetActive(false);
         SoundManager._instance.coinsAddSound(1);
         coinsText.text = "+" + (rewardOfItems).ToString();
-        if (targetedNumber == 0 && rewardOfItems > 0) coinsParticles.SetActive(true);
+        if (targetedNumber == (int)TargetedItemNumber.Coins && rewardOfItems > 0) coinsParticles.SetActive(true);
         // The target icon flies only when something was earned: not for an angry customer with
-        // target 2, nor with zero reward or zero dishes.
-        if ((targetedNumber == 2 && isAngery == true) || rewardOfItems == 0 || dishesServed == 0) targetedImage.enabled = false;
+        // a thumbs-up target, nor with zero reward or zero dishes.
+        if ((targetedNumber == (int)TargetedItemNumber.ThumbsUp && isAngery == true) || rewardOfItems == 0 || dishesServed == 0) targetedImage.enabled = false;
         else
         {
             targetedImage.enabled = true;
@@ -366,7 +366,7 @@ public class Customer : MonoBehaviour
         patienceBar.DOFillAmount(1f, 0.2f).OnComplete(() =>
         {
             isAngery = false;
-            if(targetedNumber == 2) targetedImage.enabled = true;
+            if(targetedNumber == (int)TargetedItemNumber.ThumbsUp) targetedImage.enabled = true;
             timeOfCustomer = customerManager.gameManager.targetLCustomerTime;
             if (gameObject.activeSelf == true) timerCoroutineOfCustomer = StartCoroutine(startTimerOfCustomer());
         });
