@@ -246,7 +246,7 @@ public class Level : MonoBehaviour
 
                     // Notification id 4444 with a delay of 3600 seconds, so the refill reminder
                     // fires one hour later.
-                    SCLocalNotification.SendNotification(4444, (long)3600, Application.productName, "You Energy is Refilled, Challenge Yourself for Next Levels.", new Color32(255, 68, 68, 255), true, true, true, "notify_icon_big", "notify_icon_small", null, "default");
+                    SCLocalNotification.SendNotification(4444, 3600, Application.productName, "You Energy is Refilled, Challenge Yourself for Next Levels.", new Color32(255, 68, 68, 255), true, true, true, "notify_icon_big", "notify_icon_small", null, "default");
 
                 }
 
