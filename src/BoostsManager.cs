@@ -34,10 +34,10 @@ public class BoostsManager : MonoBehaviour
         
         // An empty result leaves GowOffers as it was, so an absent file keeps any offers already
         // loaded.
-        string bw = mGameOfWhales.Instance.getStringFromFile(Application.persistentDataPath + "// SpecialOffers.txt");
-        if (bw != "")
+        string offersJson = mGameOfWhales.Instance.getStringFromFile(Application.persistentDataPath + "// SpecialOffers.txt");
+        if (offersJson != "")
         {
-            mGameOfWhales.Instance.GowOffers = JsonHelper.FromJson<SpecialOffer>(bw);
+            mGameOfWhales.Instance.GowOffers = JsonHelper.FromJson<SpecialOffer>(offersJson);
         }
 
         // Each offer only rescales a boost's price factor, so offers for unknown products change

@@ -13,7 +13,7 @@ public class Combo : MonoBehaviour
     [Header("Other Variables")]
     private int comboCounter;
     public float comboTimer;
-    private float timeToIncrease;
+    private float drainTime;
     public int comboCoins;
     private bool isOpened;
     [Header("UI Stuff")]
@@ -21,7 +21,7 @@ public class Combo : MonoBehaviour
     public Image[] comboCounterImages;
     void Start()
     {
-        timeToIncrease = comboTimer;
+        drainTime = comboTimer;
     }
 
     public void doComboOn(int coins)
@@ -36,7 +36,7 @@ public class Combo : MonoBehaviour
             comboCounterImages[comboCounter].enabled = true;
             comboCounter++;
             // Each new pip adds 2 seconds to the next drain.
-            timeToIncrease = timeToIncrease + 2f;
+            drainTime = drainTime + 2f;
         }
         // The exclusive upper bound pays 0 to comboCounter - 1 times the coins, so the first combo
         // always pays 0.
@@ -50,9 +50,9 @@ public class Combo : MonoBehaviour
     {
         animateCircle.fillAmount = 1f;
         // Reaching zero ends the combo and restores the base timer.
-        animateCircle.DOFillAmount(0, timeToIncrease).OnComplete(() =>
+        animateCircle.DOFillAmount(0, drainTime).OnComplete(() =>
         {
-            timeToIncrease = comboTimer;
+            drainTime = comboTimer;
             comboCounter = 0;
             isOpened = false;
             for (int i = 0; i < comboCounterImages.Length; i++)

@@ -20,7 +20,7 @@ public class GameComplete : MonoBehaviour
     public GameObject[] nextButtons;
 
     [Header ("UI Stuff")]
-    int randomGemsToAdd;
+    int gemsToAdd;
     public Image congradulationText;
     public Image targetImageOnLevelFail;
     public Sprite[] targetImageSprite;
@@ -41,7 +41,7 @@ public class GameComplete : MonoBehaviour
     public GameObject levelOverDialogue;
     public Text targetCoinsTextForLevelover;
     public Text targetGemsTextForLevelover;
-    int number, gems;
+    int coinThousands, gems;
 
     public void levelCompleted()
     {
@@ -65,23 +65,23 @@ public class GameComplete : MonoBehaviour
 
             
             // Gems depend on the sub-level: 0 gives 2, 1 gives 3, 2 gives 5; any other sub-level
-            // keeps the previous value of randomGemsToAdd.
+            // keeps the previous value of gemsToAdd.
             if(gameManager.subLevelNumber == 0)
             {
-                randomGemsToAdd = 2;
+                gemsToAdd = 2;
             }
             if (gameManager.subLevelNumber == 1)
             {
-                randomGemsToAdd = 3;
+                gemsToAdd = 3;
             }
 
             if (gameManager.subLevelNumber == 2)
             {               
-                randomGemsToAdd = 5;
+                gemsToAdd = 5;
             }
             // The assignment goes through an economy property, so this passes the amount to
             // ItemsEconomy rather than overwriting a stored total.
-            ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME = randomGemsToAdd;
+            ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME = gemsToAdd;
 
             if(gameManager != null)
             {
@@ -244,7 +244,7 @@ public class GameComplete : MonoBehaviour
         {
             nextButton.SetActive(true);
         }
-        gemsText.text = randomGemsToAdd.ToString();
+        gemsText.text = gemsToAdd.ToString();
         combinationOfReward[1].transform.DOScale(new Vector3(1f,1f,1f), 0.2f);
         yield return new WaitForSeconds(0.2f);
         SoundManager._instance.itemUnlockSound(1f);
@@ -305,10 +305,10 @@ public class GameComplete : MonoBehaviour
         {
             // Bonus level only: 5 gems per full 1000 coins, so 2500 coins gives 2 × 5 = 10 gems;
             // below 1000 nothing is added.
-            number = gameManager.currentCoins/1000;
-            if(number > 0)
+            coinThousands = gameManager.currentCoins/1000;
+            if(coinThousands > 0)
             {
-                gems = number*5;
+                gems = coinThousands*5;
                 ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME = gems;
             }
         }
