@@ -100,7 +100,7 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
             type = GetChanel();
             if (type == "瞬玩")
             {
@@ -225,12 +225,12 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            if (@static == null)
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            if (activity == null)
             {
                 return false;
             }
-            return @static.Call<bool>("isInterstitialAdHide2", adId, param);
+            return activity.Call<bool>("isInterstitialAdHide2", adId, param);
         }
     }
 
@@ -278,8 +278,8 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            @static.Call("UInitFullScreenVideo", @static, adId, openId, param, limit);
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("UInitFullScreenVideo", activity, adId, openId, param, limit);
         }
     }
 
@@ -291,8 +291,8 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            @static.Call("UInitInterstitialAd", @static, adId, openId, param, limit);
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("UInitInterstitialAd", activity, adId, openId, param, limit);
         }
     }
 
@@ -304,8 +304,8 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            @static.Call("UInitInterstitialAd2", @static, adId, openId, param, limit);
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("UInitInterstitialAd2", activity, adId, openId, param, limit);
         }
     }
 
@@ -317,8 +317,8 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            @static.Call("UInitNativeInterstitialAd", @static, adId, openId, param, limit);
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("UInitNativeInterstitialAd", activity, adId, openId, param, limit);
         }
     }
 
@@ -330,8 +330,8 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            @static.Call("UInitNativeInterstitialAd2", @static, adId, openId, param, limit);
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("UInitNativeInterstitialAd2", activity, adId, openId, param, limit);
         }
     }
 
@@ -355,8 +355,8 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            @static.Call("UInitReward", @static, adId, openId, param, limit);
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("UInitReward", activity, adId, openId, param, limit);
         }
     }
 
@@ -368,8 +368,8 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            @static.Call("UInitBanner", @static, adId, openId, gravity, limit);
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("UInitBanner", activity, adId, openId, gravity, limit);
         }
     }
 
@@ -381,8 +381,8 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            @static.Call("UInitMultipleNativeInterstitialAd", @static, adId, openId, param, limit);
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call("UInitMultipleNativeInterstitialAd", activity, adId, openId, param, limit);
         }
     }
 
@@ -394,25 +394,25 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            if (@static != null)
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            if (activity != null)
             {
                 switch (AD_TYPE)
                 {
                     case ADType.NORMAL_1:
-                        @static.Call("UShowInterstitialAd", Parm);
+                        activity.Call("UShowInterstitialAd", Parm);
                         break;
                     case ADType.NORMAL_2:
-                        @static.Call("UShowInterstitialAd2", ADID, Parm);
+                        activity.Call("UShowInterstitialAd2", ADID, Parm);
                         break;
                     case ADType.NATIVE_1:
-                        @static.Call("UShowNativeInterstitialAd", Parm);
+                        activity.Call("UShowNativeInterstitialAd", Parm);
                         break;
                     case ADType.NATIVE_2:
-                        @static.Call("UShowNativeInterstitialAd2", ADID, Parm);
+                        activity.Call("UShowNativeInterstitialAd2", ADID, Parm);
                         break;
                     case ADType.NATIVE_MUL:
-                        @static.Call("UShowMultipleNativeInterstitialAd", Parm);
+                        activity.Call("UShowMultipleNativeInterstitialAd", Parm);
                         break;
                 }
             }
@@ -427,26 +427,26 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            if (@static == null)
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            if (activity == null)
             {
                 return;
             }
             if (Type == 1)
             {
-                @static.Call("UShowBanner");
+                activity.Call("UShowBanner");
             }
             else if (Type == 2)
             {
-                @static.Call("UShowInterstitialAd", ID);
+                activity.Call("UShowInterstitialAd", ID);
             }
             else if (Type == 3)
             {
-                @static.Call("UShowFullScreenVideo", ID);
+                activity.Call("UShowFullScreenVideo", ID);
             }
             else if (Type == 4)
             {
-                @static.Call("UShowReward", ID);
+                activity.Call("UShowReward", ID);
             }
             else
             {
@@ -463,10 +463,10 @@ public class SDKManager : MonoBehaviour
         }
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            if (@static != null)
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            if (activity != null)
             {
-                @static.Call("showToast", msg);
+                activity.Call("showToast", msg);
             }
         }
     }
@@ -476,10 +476,10 @@ public class SDKManager : MonoBehaviour
         MonoBehaviour.print("SDKQuit");
         using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-            if (@static != null)
+            AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+            if (activity != null)
             {
-                @static.Call("UQuitGame", @static);
+                activity.Call("UQuitGame", activity);
             }
         }
     }
