@@ -173,15 +173,15 @@ public class GameComplete : MonoBehaviour
             // currentTask indexes targetImageSprite and picks which counter is shown: 0 coins, 1
             // dishes served, 2 thumbs up.
             targetImageOnLevelFail.sprite = targetImageSprite[gameManager.currentTask];
-            if(gameManager.currentTask == 0)
+            if(gameManager.currentTask == (int)TargetedItemNumber.Coins)
             {
                 targetTextForLevelFail[0].text = gameManager.currentCoins.ToString();
                 targetTextForLevelFail[1].text = "/" + gameManager.targetLCoins.ToString();
-            }else if(gameManager.currentTask == 1)
+            }else if(gameManager.currentTask == (int)TargetedItemNumber.Dishes)
             {
                 targetTextForLevelFail[0].text = gameManager.serveDishes.ToString();
                 targetTextForLevelFail[1].text = "/" + gameManager.targetLDishes.ToString();
-            }else if(gameManager.currentTask == 2)
+            }else if(gameManager.currentTask == (int)TargetedItemNumber.ThumbsUp)
             {
                 targetTextForLevelFail[0].text = gameManager.thumbsUp.ToString();
                 targetTextForLevelFail[1].text = "/" + gameManager.targetLThumbsUp.ToString();
@@ -288,14 +288,14 @@ public class GameComplete : MonoBehaviour
         {
             levelText[1].text = "Level " + gameManager.levelNumber.ToString() + " - " + (gameManager.subLevelNumber + 1).ToString();
            
-            if(gameManager.currentTask == 0)
+            if(gameManager.currentTask == (int)TargetedItemNumber.Coins)
             {
                 targetCoinsTextForLevelover.text = gameManager.currentCoins.ToString();
             }
-            else if(gameManager.currentTask == 1)
+            else if(gameManager.currentTask == (int)TargetedItemNumber.Dishes)
             {
                 targetCoinsTextForLevelover.text = gameManager.serveDishes.ToString();
-            }else if(gameManager.currentTask == 2)
+            }else if(gameManager.currentTask == (int)TargetedItemNumber.ThumbsUp)
             {
                 targetCoinsTextForLevelover.text = gameManager.thumbsUp.ToString();
             }            
@@ -394,7 +394,7 @@ public class GameComplete : MonoBehaviour
     public static bool IsWatch = false;
     public void clickOnWatch()
     {
-        FindObjectOfType<SDKManager>().AdShowRequest_Unity(4, 10, "");
+        FindObjectOfType<SDKManager>().AdShowRequest_Unity(SDKManager.AdType.Rewarded_Video, 10, "");
         FindObjectOfType<SDKManager>().showToast("观看视频获取3倍金币");
         // Tags the pending video so RewardedVideoComplete pays out only for a video started from
         // this screen.

@@ -444,7 +444,7 @@ public class SDKManager : MonoBehaviour
             {
                 activity.Call("UShowFullScreenVideo", ID);
             }
-            else if (Type == 4)
+            else if (Type == AdType.Rewarded_Video)
             {
                 activity.Call("UShowReward", ID);
             }
