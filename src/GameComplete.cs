@@ -20,7 +20,7 @@ public class GameComplete : MonoBehaviour
     public GameObject[] nextButtons;
 
     [Header ("UI Stuff")]
-    int randomGemsToAdd;
+    int gemsToAdd;
     public Image congradulationText;
     public Image targetImageOnLevelFail;
     public Sprite[] targetImageSprite;
@@ -41,7 +41,7 @@ public class GameComplete : MonoBehaviour
     public GameObject levelOverDialogue;
     public Text targetCoinsTextForLevelover;
     public Text targetGemsTextForLevelover;
-    int number, gems;
+    int coinThousands, gems;
 
     public void levelCompleted()
     {
@@ -65,23 +65,23 @@ public class GameComplete : MonoBehaviour
 
             
             // Gems depend on the sub-level: 0 gives 2, 1 gives 3, 2 gives 5; any other sub-level
-            // keeps the previous value of randomGemsToAdd.
+            // keeps the previous value of gemsToAdd.
             if(gameManager.subLevelNumber == 0)
             {
-                randomGemsToAdd = 2;
+                gemsToAdd = 2;
             }
             if (gameManager.subLevelNumber == 1)
             {
-                randomGemsToAdd = 3;
+                gemsToAdd = 3;
             }
 
             if (gameManager.subLevelNumber == 2)
             {               
-                randomGemsToAdd = 5;
+                gemsToAdd = 5;
             }
             // The assignment goes through an economy property, so this passes the amount to
             // ItemsEconomy rather than overwriting a stored total.
-            ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME = randomGemsToAdd;
+            ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME = gemsToAdd;
 
             if(gameManager != null)
             {
@@ -173,15 +173,15 @@ public class GameComplete : MonoBehaviour
             // currentTask indexes targetImageSprite and picks which counter is shown: 0 coins, 1
             // dishes served, 2 thumbs up.
             targetImageOnLevelFail.sprite = targetImageSprite[gameManager.currentTask];
-            if(gameManager.currentTask == 0)
+            if(gameManager.currentTask == (int)TargetedItemNumber.Coins)
             {
                 targetTextForLevelFail[0].text = gameManager.currentCoins.ToString();
                 targetTextForLevelFail[1].text = "/" + gameManager.targetLCoins.ToString();
-            }else if(gameManager.currentTask == 1)
+            }else if(gameManager.currentTask == (int)TargetedItemNumber.Dishes)
             {
                 targetTextForLevelFail[0].text = gameManager.serveDishes.ToString();
                 targetTextForLevelFail[1].text = "/" + gameManager.targetLDishes.ToString();
-            }else if(gameManager.currentTask == 2)
+            }else if(gameManager.currentTask == (int)TargetedItemNumber.ThumbsUp)
             {
                 targetTextForLevelFail[0].text = gameManager.thumbsUp.ToString();
                 targetTextForLevelFail[1].text = "/" + gameManager.targetLThumbsUp.ToString();
@@ -244,7 +244,7 @@ public class GameComplete : MonoBehaviour
         {
             nextButton.SetActive(true);
         }
-        gemsText.text = randomGemsToAdd.ToString();
+        gemsText.text = gemsToAdd.ToString();
         combinationOfReward[1].transform.DOScale(new Vector3(1f,1f,1f), 0.2f);
         yield return new WaitForSeconds(0.2f);
         SoundManager._instance.itemUnlockSound(1f);
@@ -288,14 +288,14 @@ public class GameComplete : MonoBehaviour
         {
             levelText[1].text = "Level " + gameManager.levelNumber.ToString() + " - " + (gameManager.subLevelNumber + 1).ToString();
            
-            if(gameManager.currentTask == 0)
+            if(gameManager.currentTask == (int)TargetedItemNumber.Coins)
             {
                 targetCoinsTextForLevelover.text = gameManager.currentCoins.ToString();
             }
-            else if(gameManager.currentTask == 1)
+            else if(gameManager.currentTask == (int)TargetedItemNumber.Dishes)
             {
                 targetCoinsTextForLevelover.text = gameManager.serveDishes.ToString();
-            }else if(gameManager.currentTask == 2)
+            }else if(gameManager.currentTask == (int)TargetedItemNumber.ThumbsUp)
             {
                 targetCoinsTextForLevelover.text = gameManager.thumbsUp.ToString();
             }            
@@ -305,10 +305,10 @@ public class GameComplete : MonoBehaviour
         {
             // Bonus level only: 5 gems per full 1000 coins, so 2500 coins gives 2 × 5 = 10 gems;
             // below 1000 nothing is added.
-            number = gameManager.currentCoins/1000;
-            if(number > 0)
+            coinThousands = gameManager.currentCoins/1000;
+            if(coinThousands > 0)
             {
-                gems = number*5;
+                gems = coinThousands*5;
                 ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME = gems;
             }
         }
@@ -394,7 +394,7 @@ public class GameComplete : MonoBehaviour
     public static bool IsWatch = false;
     public void clickOnWatch()
     {
-        FindObjectOfType<SDKManager>().AdShowRequest_Unity(4, 10, "");
+        FindObjectOfType<SDKManager>().AdShowRequest_Unity(SDKManager.AdType.Rewarded_Video, 10, "");
         FindObjectOfType<SDKManager>().showToast("观看视频获取3倍金币");
         // Tags the pending video so RewardedVideoComplete pays out only for a video started from
         // this screen.
