@@ -32,9 +32,9 @@ public class CustomerManager : MonoBehaviour
     public void customerServed()
     {
 
-        int customerhasBeenServed = PlayerPrefs.GetInt(GameConstants.customerServingCounter, 0);
-        customerhasBeenServed++;
-        PlayerPrefs.SetInt(GameConstants.customerServingCounter, customerhasBeenServed);
+        int customersServed = PlayerPrefs.GetInt(GameConstants.customerServingCounter, 0);
+        customersServed++;
+        PlayerPrefs.SetInt(GameConstants.customerServingCounter, customersServed);
 
         // For achievements
 
@@ -362,7 +362,7 @@ public class CustomerManager : MonoBehaviour
     {
         // Takes the first customer not yet sent. On levels 1 and 21 the array is also rotated so
         // that customer moves to the end.
-        Customer beforeFirstCustomer = null;
+        Customer sentCustomer = null;
         // sending a customer first
         for (int i = 0; i < customer.Length; i++)
         {
@@ -371,7 +371,7 @@ public class CustomerManager : MonoBehaviour
             {
               
                 customer[i].isSent = true;
-                beforeFirstCustomer = customer[i];
+                sentCustomer = customer[i];
 
                 if (gameManager.levelNumber != 1 && gameManager.levelNumber != 21)
                 {
@@ -388,7 +388,7 @@ public class CustomerManager : MonoBehaviour
                         }
                     }
 
-                    customer[customer.Length - 1] = beforeFirstCustomer;
+                    customer[customer.Length - 1] = sentCustomer;
                     break;
                 }
             }
@@ -396,7 +396,7 @@ public class CustomerManager : MonoBehaviour
 
         // The customer takes the first free stay position. If no customer is free, the level's
         // customer count is reduced to undo the send.
-        if (beforeFirstCustomer != null)
+        if (sentCustomer != null)
         {
 
             for (int i = 0; i < customerStayPosition.Length; i++)
@@ -405,13 +405,13 @@ public class CustomerManager : MonoBehaviour
                 if (!customerStayPosition[i].isOccupied)
                 {
                     customerStayPosition[i].isOccupied = true;
-                    customerStayPosition[i].customerHoldingSpace = beforeFirstCustomer;
+                    customerStayPosition[i].customerHoldingSpace = sentCustomer;
 
                     // setting customer on customerOnTableList position
-                    customerOnTableList.Add(beforeFirstCustomer);
+                    customerOnTableList.Add(sentCustomer);
 
-                    beforeFirstCustomer.customerStayPosition = customerStayPosition[i];
-                    beforeFirstCustomer.sendCustomerWithOrder(orderIDs, isThumbsUpTarget);
+                    sentCustomer.customerStayPosition = customerStayPosition[i];
+                    sentCustomer.sendCustomerWithOrder(orderIDs, isThumbsUpTarget);
                     break;
                 }
 
@@ -526,17 +526,17 @@ public class CustomerManager : MonoBehaviour
     IEnumerator checkIfAllPositionsAreFree()
     {
 
-        bool willThisWork = false;
+        bool anyPositionOccupied = false;
         yield return new WaitForSeconds(3f);
         for (int i = 0; i < customerStayPosition.Length; i++)
         {
             if (customerStayPosition[i].isOccupied)
             {
-                willThisWork = true;
+                anyPositionOccupied = true;
             }
         }
 
-        if (!willThisWork)
+        if (!anyPositionOccupied)
         {
             if (gameManager != null)
             {
