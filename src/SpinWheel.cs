@@ -51,14 +51,14 @@ public class SpinWheel : MonoBehaviour
             PlayerPrefs.SetInt(GameConstants.isDailySpinForFirstTime, 1);
             schedualSpin();
         }
-        long num = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+        long now = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
         // Convert.ToInt64 of a null string returns 0, so a missing timestamp gives a huge
         // difference and opens the wheel.
-        long num1 = Convert.ToInt64(PlayerPrefs.GetString(GameConstants.dailySpinInMiliSecondsToStore));
-        long num2 = num - num1;
-        Debug.Log(num2 + "is Difference in MiliSeconds");
+        long lastSpin = Convert.ToInt64(PlayerPrefs.GetString(GameConstants.dailySpinInMiliSecondsToStore));
+        long difference = now - lastSpin;
+        Debug.Log(difference + "is Difference in MiliSeconds");
         // 86400000 ms is 24 hours since the wheel last opened.
-        if (num2 >= 86400000L)
+        if (difference >= 86400000L)
         {
             schedualSpin();
         }
@@ -68,8 +68,8 @@ public class SpinWheel : MonoBehaviour
     {
         clickOnDailySpinButton();
         // Milliseconds of local time; the stored value is only ever compared with the same clock.
-        long num = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
-        string value = num.ToString();
+        long now = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+        string value = now.ToString();
         PlayerPrefs.SetString(GameConstants.dailySpinInMiliSecondsToStore, value);
 
         // Fires once 24 * 60 * 60 = 86400 seconds from now, matching the 24-hour gate in
