@@ -23,10 +23,10 @@ public class BunManager : MonoBehaviour {
         }
     }
 
-    public void clickOnBun(GameObject buns)
+    public void clickOnBun(GameObject bun)
     {
 
-        gameManager.clickOnBun(buns);
+        gameManager.clickOnBun(bun);
 
     }
 

@@ -46,11 +46,11 @@ public class CookingItemManager : MonoBehaviour {
     /// Called when an item is thrown away: it updates the side target, the trash statistics and the
     /// daily task, and on bonus levels counts toward the three-strike limit.
     /// </summary>
-    public void itemIsInBin(int number) 
+    public void itemIsInBin(int sideTargetNumber) 
     {
 
         //setting up side target 
-        gameManager.setSideTargetStatus(number);
+        gameManager.setSideTargetStatus(sideTargetNumber);
 
         Debug.Log("working..................>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>.");
 

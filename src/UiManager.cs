@@ -21,7 +21,7 @@ public class UiMAnager : MonoBehaviour
     public TimerOrCustomer timerOrCustomer;
     public Combo combo;
     public Image fillLoadingImage;
-    private bool isEscapedPressed;
+    private bool isPaused;
 
     /// <summary>
     /// Set by the pause button and the Escape key, cleared by the continue button, so Escape cannot
@@ -31,7 +31,7 @@ public class UiMAnager : MonoBehaviour
     {
         get
         {
-            return isEscapedPressed;
+            return isPaused;
         }
     }
     // Start is called before the first frame update
@@ -47,7 +47,7 @@ public class UiMAnager : MonoBehaviour
         // scene, or this throws before anything else runs.
         FindObjectOfType<SDKManager>().ShowAdvertising(ShowAdvertisingCode._SHIPIN, "1", "点击暂停播放全屏视频");
 
-        isEscapedPressed = true;
+        isPaused = true;
         gameManager.gamePlayUI.SetActive(false);
         SoundManager._instance.buttonSound(1f);
         SoundManager._instance.popUpSound(1f);
@@ -109,7 +109,7 @@ public class UiMAnager : MonoBehaviour
         gameManager.gamePlayUI.SetActive(true);
         SoundManager._instance.buttonSound(1f);
         SoundManager._instance.popDownSound(1f);
-        isEscapedPressed = false;
+        isPaused = false;
         Time.timeScale = 1;
         DOTween.defaultTimeScaleIndependent = false;
         DOTween.PlayAll();
@@ -197,9 +197,9 @@ public class UiMAnager : MonoBehaviour
         {
             if (!gameManager.isGameCompleted)
             {
-                if (!isEscapedPressed)
+                if (!isPaused)
                 {
-                    isEscapedPressed = true;
+                    isPaused = true;
                     gameManager.gamePlayUI.SetActive(false);
                     SoundManager._instance.buttonSound(1f);
                     SoundManager._instance.popUpSound(1f);
