@@ -69,8 +69,7 @@ public class SpinWheel : MonoBehaviour
         clickOnDailySpinButton();
         // Milliseconds of local time; the stored value is only ever compared with the same clock.
         long now = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
-        string value = now.ToString();
-        PlayerPrefs.SetString(GameConstants.dailySpinInMiliSecondsToStore, value);
+        PlayerPrefs.SetString(GameConstants.dailySpinInMiliSecondsToStore, now.ToString());
 
         // Fires once 24 * 60 * 60 = 86400 seconds from now, matching the 24-hour gate in
         // initializeSpin.
