@@ -98,8 +98,8 @@ public class SweetStrawberryCoinsUpgrade : UpgradeItems
     }
 
     public override void upgradeClickedItem() {
-        // Example: a dish price of 10 with effectFactor 2 becomes 12; the increase is not saved
-        // here.
+        // Example: a dish price of 10 with effectFactor 2 becomes 12; the property saves the new
+        // price.
         ItemsEconomy.instance.PRICE_OF_SWEET_STRAWBERRY += effectFactor;
         PlayerPrefs.SetInt(GameConstants.sweetStrawberryUpdateCounter, PlayerPrefs.GetInt(GameConstants.sweetStrawberryUpdateCounter, 0) + 1);
             Debug.Log("updata value>>>>"+ PlayerPrefs.GetInt(GameConstants.sweetStrawberryUpdateCounter, 0));
