@@ -78,14 +78,14 @@ public class CupCakes : TappingItems {
 			cupcakeText.text = (ItemsEconomy.instance.SET_GET_TOTAL_CUPCAKE_OF_GAME).ToString ();
 
 			// Call giveCuppcakeToCustomer
-			GameObject objects = Instantiate (transform.gameObject, transform.position, Quaternion.identity);
-			objects.transform.SetParent (parent);
-			objects.GetComponent<Image> ().SetNativeSize ();
-			objects.transform.localScale = Vector3.one;
+			GameObject cupcakeCopy = Instantiate (transform.gameObject, transform.position, Quaternion.identity);
+			cupcakeCopy.transform.SetParent (parent);
+			cupcakeCopy.GetComponent<Image> ().SetNativeSize ();
+			cupcakeCopy.transform.localScale = Vector3.one;
 			// The CupCakes script is removed from the clone so the flying copy cannot be tapped
 			// and spend another cupcake.
-			Destroy (objects.GetComponent<CupCakes> ());
-			gameManager.giveCupCakeToCustomer (objects, waitingCustomerNumber);
+			Destroy (cupcakeCopy.GetComponent<CupCakes> ());
+			gameManager.giveCupCakeToCustomer (cupcakeCopy, waitingCustomerNumber);
 		}
 
 	}

@@ -278,10 +278,10 @@ public class StoveManager : MonoBehaviour
     /// Restores the cover to 0 degrees after 0.5 seconds of scaled time, so a paused game
     /// (timeScale 0) holds the cover open until it resumes.
     /// </summary>
-    IEnumerator resetCover(GameObject obj)
+    IEnumerator resetCover(GameObject cover)
     {
         yield return new WaitForSeconds(.5f);
-        obj.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+        cover.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
     }
 
     /// <summary>
