@@ -218,7 +218,7 @@ public class MainMenuUI : MonoBehaviour {
 	{
 		GameConstants.checkForWatchVideo = "MainMenucheck";
 		SoundManager._instance.buttonSound (1);
-		FindObjectOfType<SDKManager>().AdShowRequest_Unity(4, 10, "");
+		FindObjectOfType<SDKManager>().AdShowRequest_Unity(SDKManager.AdType.Rewarded_Video, 10, "");
 	}
 
 	public void RewardedVideoComplete()
