@@ -11,13 +11,13 @@ public class ActiveNewWorld : MonoBehaviour
     /// <summary>
     /// Opens the world only if the player holds at least needKeys; otherwise the reason is shown.
     /// </summary>
-    public void loadWorld(GameObject gameObject)
+    public void loadWorld(GameObject worldButton)
     {
-        if (ItemsEconomy.instance.GET_KEYS >= gameObject.GetComponent<NewWorld>().needKeys)
+        if (ItemsEconomy.instance.GET_KEYS >= worldButton.GetComponent<NewWorld>().needKeys)
         {
             mainMenuUI.loading.SetActive(true);
 
-            int _gpNumber = gameObject.GetComponent<NewWorld>().gpNumber;
+            int _gpNumber = worldButton.GetComponent<NewWorld>().gpNumber;
 
             int childCount = mainMenuUI.loading.transform.childCount;
             // The last loading child is left untouched; among the rest, only the one at index
@@ -33,11 +33,11 @@ public class ActiveNewWorld : MonoBehaviour
                     mainMenuUI.loading.transform.GetChild(i).gameObject.SetActive(false);
                 }
             }
-            StartCoroutine(loadSelectedWorld(gameObject.GetComponent<NewWorld>().worldNumber));
+            StartCoroutine(loadSelectedWorld(worldButton.GetComponent<NewWorld>().worldNumber));
         }
         else
         {
-            mainMenuUI.ShowWhyWorldCantOpen(gameObject.GetComponent<NewWorld>().needKeys);
+            mainMenuUI.ShowWhyWorldCantOpen(worldButton.GetComponent<NewWorld>().needKeys);
         }
     }
 

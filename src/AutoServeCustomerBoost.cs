@@ -169,9 +169,9 @@ public class AutoServeCustomerBoost : MonoBehaviour {
 						else {
 
 							// Calculate Price Required
-							int price = priceOfPowerUp - ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME;
+							int shortfall = priceOfPowerUp - ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME;
 							// Shortfall shown to the player, e.g. price 50 with 30 gems shows 20.
-							textOfInformation.text = price.ToString ();
+							textOfInformation.text = shortfall.ToString ();
 							moreCoinsRequiredObject.SetActive (true);
 							buyGemsButton.SetActive (true);
 							buyBoostButton.SetActive (false);
