@@ -62,7 +62,7 @@ public class DailyTaskUI : MonoBehaviour
             progress = total;
         }
         // A total of zero gives a fill of NaN or infinity; totals are expected to be positive.
-        _progressBar.fillAmount = (float)progress / (float)total;
+        _progressBar.fillAmount = (float)progress / total;
        
         _progressText.text = progress + " / " + total;
 

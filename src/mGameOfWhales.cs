@@ -100,8 +100,7 @@ public class mGameOfWhales : MonoBehaviour {
 		if (!doFileExist (aFilePath)) {
 			return "";
 		}
-		string astring = File.ReadAllText (aFilePath);
-		return astring;
+		return File.ReadAllText (aFilePath);
 	}
 	public bool doFileExist(string aFilePath){ //check if file exist in persistant data
 		if (File.Exists (aFilePath) == true) {
