@@ -300,7 +300,7 @@ public class AutoServeCustomerBoost : MonoBehaviour {
 	public void clickOnOkButton()
 	{
 		// Request Rewarded Video
-		GameObject.FindObjectOfType<SDKManager> ().AdShowRequest_Unity (4, 10, "");
+		GameObject.FindObjectOfType<SDKManager> ().AdShowRequest_Unity (SDKManager.AdType.Rewarded_Video, 10, "");
 
 		// Show Toast
 		GameObject.FindObjectOfType<SDKManager>().showToast("观看视频自动供应熟食");

@@ -17,7 +17,7 @@ public class RewardedGems : MonoBehaviour
     public void onClick()
     {
         GameConstants.checkForWatchVideo = "RewardedGems";
-        FindObjectOfType<SDKManager>().AdShowRequest_Unity(4, 10, "");
+        FindObjectOfType<SDKManager>().AdShowRequest_Unity(SDKManager.AdType.Rewarded_Video, 10, "");
     }
     public void RewardedVideoComplete()
     {
