@@ -305,8 +305,8 @@ public class AutoServeCustomerBoost : MonoBehaviour {
 		// Show Toast
 		GameObject.FindObjectOfType<SDKManager>().showToast("观看视频自动供应熟食");
 
-		// The flag is set after the request is sent. The ad result handler, which is not in this
-		// class, is expected to read it and call AutoServer.
+		// The flag is set after the request is sent. The ad result handler in SDKManager reads it,
+		// calls AutoServer and clears it.
 		IsAutoServer = true;
 	}
 

@@ -137,8 +137,8 @@ public class DailyTaskUI : MonoBehaviour
             gameObj.transform.DOMove(_coinPos.position, 1f).OnComplete(() =>
             {
                 SoundManager._instance.coinsAddSound(1f);
-                // Assigning to this property passes the reward amount to ItemsEconomy; the shown
-                // code treats it as adding, since boosts pass 1.
+                // Assigning to this property adds the reward amount to the total in ItemsEconomy;
+                // that is why boosts pass 1.
                 ItemsEconomy.instance.SET_GET_TOTAL_COINS_OF_GAME = task._rewardModel._quantity;
                 mainMenuUI.showCoins();
                 Destroy(gameObj);
