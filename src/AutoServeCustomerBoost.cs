@@ -169,9 +169,9 @@ public class AutoServeCustomerBoost : MonoBehaviour {
 						else {
 
 							// Calculate Price Required
-							int price = priceOfPowerUp - ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME;
+							int shortfall = priceOfPowerUp - ItemsEconomy.instance.SET_GET_TOTAL_GEMS_OF_GAME;
 							// Shortfall shown to the player, e.g. price 50 with 30 gems shows 20.
-							textOfInformation.text = price.ToString ();
+							textOfInformation.text = shortfall.ToString ();
 							moreCoinsRequiredObject.SetActive (true);
 							buyGemsButton.SetActive (true);
 							buyBoostButton.SetActive (false);
@@ -300,13 +300,13 @@ public class AutoServeCustomerBoost : MonoBehaviour {
 	public void clickOnOkButton()
 	{
 		// Request Rewarded Video
-		GameObject.FindObjectOfType<SDKManager> ().AdShowRequest_Unity (4, 10, "");
+		GameObject.FindObjectOfType<SDKManager> ().AdShowRequest_Unity (SDKManager.AdType.Rewarded_Video, 10, "");
 
 		// Show Toast
 		GameObject.FindObjectOfType<SDKManager>().showToast("观看视频自动供应熟食");
 
-		// The flag is set after the request is sent. The ad result handler, which is not in this
-		// class, is expected to read it and call AutoServer.
+		// The flag is set after the request is sent. The ad result handler in SDKManager reads it,
+		// calls AutoServer and clears it.
 		IsAutoServer = true;
 	}
 
