@@ -43,10 +43,7 @@ public class SauceManager : MonoBehaviour {
 			}
 		}
 	}
-	/// <summary>
-	/// Despite the name, this selects stations carrying an AdOn4 component, not AdOn2.
-	/// </summary>
-	public void adAdOn2InPlateAuto () {
+	public void adAdOn4InPlateAuto () {
 		for (int i = 0; i < sauces.Length; i++) {
 			if (sauces [i].GetComponent<AdOn4> () != null) {
 				sauces [i].autoServe ();

@@ -45,10 +45,7 @@ public class SweetManager : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// This one picks sweets carrying AdOn4, not AdOn2, despite the method name.
-    /// </summary>
-    public void adAdOn2InPlateAuto()
+    public void adAdOn4InPlateAuto()
     {
         for (int i = 0; i < sweets.Length; i++)
         {

@@ -45,10 +45,7 @@ public class VegitableManager : MonoBehaviour
             }
         }
     }
-    /// <summary>
-    /// Despite the method name, this filters on AdOn2.
-    /// </summary>
-    public void adAdOn4InPlateAuto()
+    public void adAdOn2InPlateAuto()
     {
         for (int i = 0; i < vegitables.Length; i++)
         {
