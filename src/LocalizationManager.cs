@@ -31,14 +31,14 @@ public class LocalizationManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameConstants.isLanguageSelected, 0) == 0)
         {
-            chandobject();
+            openLanguageDialogue();
         }
     }
 
     /// <summary>
     /// Opens the language choice.
     /// </summary>
-    public void chandobject()
+    public void openLanguageDialogue()
     {
         SoundManager._instance.popUpSound(1f);
         languageDialogue.transform.parent.gameObject.SetActive(true);

@@ -495,7 +495,7 @@ public class MainMenuUI : MonoBehaviour {
 	{
 		
 		PlayerPrefs.SetInt(GameConstants.isLanguageSelected, 0);
-		LocalizationManager.instance.chandobject();
+		LocalizationManager.instance.openLanguageDialogue();
 	}
 	public void SetLanguge(string filename)
 	{
