@@ -358,7 +358,7 @@ public class CustomerManager : MonoBehaviour
     }
 
     // a customer will be active and wait for time as well
-    public void sendCustomerWithOrder(List<string> orderIDs, int isThumbsUpTarget)
+    public void sendCustomerWithOrder(List<string> orderIDs, int targetedObjectNumber)
     {
         // Takes the first customer not yet sent. On levels 1 and 21 the array is also rotated so
         // that customer moves to the end.
@@ -411,7 +411,7 @@ public class CustomerManager : MonoBehaviour
                     customerOnTableList.Add(sentCustomer);
 
                     sentCustomer.customerStayPosition = customerStayPosition[i];
-                    sentCustomer.sendCustomerWithOrder(orderIDs, isThumbsUpTarget);
+                    sentCustomer.sendCustomerWithOrder(orderIDs, targetedObjectNumber);
                     break;
                 }
 

@@ -371,11 +371,11 @@ public class GameManager : MonoBehaviour {
         customerManager.clickedOnItem(plateClicked);
     }
 
-    public void clickOnBun(GameObject buns) {
-        if (buns.GetComponent<PattyBun>() != null) {
-            plateManager.placePattyBun(buns);
-        } else if (buns.GetComponent<SausagesBun>() != null) {
-            plateManager.placeSausageBun(buns);
+    public void clickOnBun(GameObject bun) {
+        if (bun.GetComponent<PattyBun>() != null) {
+            plateManager.placePattyBun(bun);
+        } else if (bun.GetComponent<SausagesBun>() != null) {
+            plateManager.placeSausageBun(bun);
         }
     }
     public void clickeOnSauce(GameObject sauce) {
