@@ -82,7 +82,7 @@ public class TemporaRiceUpgrade : UpgradeItems
     public override void upgradeClickedItem() {
 
         PlayerPrefs.SetInt(GameConstants.TemporaRiceUpgraded + unlockedNumber, 1);
-        // Example: a price of 8 becomes 10; the increase is not saved here.
+        // Example: a price of 8 becomes 10; the property saves the new price.
         ItemsEconomy.instance.PRICE_OF_TEMPORA_RICE += effectFactor;
         updateStatusOfUpgrade();
     }

@@ -62,7 +62,7 @@ public class mGameOfWhales : MonoBehaviour {
 		log ("OnOfferAppeared: with ID: "+offer.id+" CountFactor: "+offer.countFactor
 		     +" PriceFactor: "+offer.priceFactor);
 		isOfferAvailable = true;
-		//Cache offers in storeOfers List
+		//Cache offers in GowOffers List
 		GowOffers.Add (offer);
 		// The whole list is rewritten each time, so the file holds every offer that appeared since
 		// the last initialize.
